@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FPSHandler : Photon.MonoBehaviour {
+
+    void Start() {
+    }
+
+    void Update() {
+
+        if (((PhotonView)GetComponent(typeof(PhotonView))).isMine) gameObject.SetActive(false);
+        else gameObject.SetActive(true);
+
+    }
+
+}

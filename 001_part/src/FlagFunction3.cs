@@ -1,0 +1,163 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class FlagFunction3 : Photon.MonoBehaviour {
+    public Material[] materials;
+    public Renderer rend;
+    public string ConqueredTeam = "None";
+    public float CaptureTime;
+    public float TimeLeft;
+    public bool BlueCanCapture;
+    public bool RedCanCapture;
+    public Slider CaptureProgress;
+    public bool isTeamBlueInCol;
+    public bool isTeamRedInCol;
+    public bool DidHoldCapture;
+    public float CaptureTimeHolder;
+    public bool CountedAnswer;
+    public Material CurrentFlagConqueror;
+    public string otheranswers1;
+    public string otheranswers2;
+    public string otheranswers3;
+    public float TimeLeft100;
+    public bool truecaller;
+    public bool truecaller2;
+
+
+    void Start() {
+        StartCoroutine(CheckScoreUptoDate());
+        rend = GetComponent<Renderer>();
+        rend.enabled = true;
+        CaptureProgress = (Slider)GameObject.Find("CaptureProgress3").GetComponent(typeof(Slider));
+        CurrentFlagConqueror = rend.sharedMaterial;
+    }
+
+    void Update() {
+    }
+
+
+    void OnJoinedRoom() {
+        if (PhotonNetwork.isMasterClient) {
+            Debug.Log("GETIT");
+            (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
+        }
+
+    }
+
+    void OnTriggerStay(Collider other) {
+        bool trigger = true;
+        if (PhotonNetwork.isMasterClient) {
+            Debug.Log("Iam Master");
+            if (other.CompareTag("BlueTeam")) isTeamBlueInCol = true;
+            if (other.CompareTag("RedTeam")) isTeamRedInCol = true;
+
+            if (other.tag.Contains(ConqueredTeam)) {
+                isTeamBlueInCol = false;
+                isTeamRedInCol = false;
+            }
+
+            if (isTeamBlueInCol && !isTeamRedInCol && !BlueCanCapture) {
+                CaptureTime = Time.time + 60;
+                BlueCanCapture = true;
+                truecaller = true;
+                truecaller2 = true;
+
+
+            }
+            if (isTeamRedInCol && !isTeamBlueInCol && !RedCanCapture) {
+                CaptureTime = Time.time + 60;
+                RedCanCapture = true;
+                truecaller = true;
+                truecaller2 = true;
+
+            }
+            if (isTeamBlueInCol && isTeamRedInCol) {
+                if (!DidHoldCapture) {
+                    DidHoldCapture = true;
+                    CaptureTimeHolder = CaptureTime - Time.time;
+                }
+                CaptureTime = Time.time + CaptureTimeHolder;
+            }
+
+            if (isTeamBlueInCol && !(Time.time <= CaptureTime) && BlueCanCapture && !RedCanCapture) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("OnTeamConquerBlue", PhotonTargets.AllBuffered);
+            if (isTeamRedInCol && !(Time.time <= CaptureTime) && RedCanCapture && !BlueCanCapture) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("OnTeamConquerRed", PhotonTargets.AllBuffered);
+            if (BlueCanCapture || RedCanCapture) {
+                TimeLeft = CaptureTime - Time.time;
+                TimeLeft100 = 100 - (TimeLeft * 100) / 60;
+
+                if (truecaller == trigger) {
+                    StartCoroutine(UpDateModBar());
+                    truecaller = false;
+                }
+            }
+        }
+    }
+
+    IEnumerator UpDateModBar() {
+        bool trigger = true;
+        while (true) {
+            yield return new WaitForSeconds(1.5f);
+
+            if (TimeLeft100 <= 100 && truecaller2 == trigger) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("GameModbar", PhotonTargets.AllBuffered, TimeLeft100);
+            else {
+                break;
+            }
+        }
+    }
+
+    IEnumerator CheckScoreUptoDate() {
+        while (true) {
+            if (PhotonNetwork.isMasterClient) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
+            yield return new WaitForSeconds(1.5f);
+        }
+    }
+
+    //Resets vars when people leave
+    void OnTriggerExit(Collider other) {
+        if (other.CompareTag("BlueTeam")) {
+            DidHoldCapture = false;
+            BlueCanCapture = false;
+            isTeamBlueInCol = false;
+            truecaller2 = false;
+        }
+        if (other.CompareTag("RedTeam")) {
+            DidHoldCapture = false;
+            RedCanCapture = false;
+            isTeamRedInCol = false;
+            truecaller2 = false;
+        }
+
+    }
+
+
+    [PunRPC]
+    void OnTeamConquerBlue() {
+        Debug.Log("RPC1");
+        ConqueredTeam = "Blue";
+        rend.sharedMaterial = materials[2];
+
+    }
+    [PunRPC]
+    void checkwin(string theTeam) {
+        Debug.Log("Good RPC : " + theTeam);
+        ConqueredTeam = theTeam;
+    }
+
+    [PunRPC]
+    void OnTeamConquerRed() {
+        Debug.Log("RPC2");
+        ConqueredTeam = "Red";
+        rend.sharedMaterial = materials[0];
+
+
+    }
+
+    [PunRPC]
+    void GameModbar(float TimeSync) {
+        Debug.Log("RPC3");
+        if (TimeSync >= 100) truecaller2 = false;
+        CaptureProgress.value = TimeSync;
+    }
+}

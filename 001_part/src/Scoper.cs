@@ -1,0 +1,57 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
+
+[Serializable]
+public class Scoper : Photon.MonoBehaviour
+{
+	public Texture BackRoundScope;
+	public Texture texScope;
+	public Camera scopeCam;
+	public bool enableAim;
+	public bool isSniper;
+	public GameObject ScopeCanv;
+
+	public virtual void Start ()
+	{
+	}
+
+	public virtual void Update ()
+	{
+		if (GetComponent<PhotonView>().isMine)
+		{
+			if (!(bool)ScopeCanv)
+			{
+				ScopeCanv = GameObject.Find("ScopeDraw");
+				if (gameObject.tag == "isSniper")
+					isSniper = true;
+				if (TouchControls.OpenScop && isSniper)
+					ScopeCanv.SetActive(true);
+			}
+			enableAim = TouchControls.RightClickedPressed;
+		}
+	}
+
+	public virtual void OnGUI ()
+	{
+		if (enableAim && isSniper)
+		{
+			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Screen.width), ", "), Screen.height));
+			Rect screenPos = new Rect(0, 0, Screen.width, Screen.height);
+			Rect smallPos = new Rect(0, 0, 350, 350);
+			screenPos.x = (Screen.width - screenPos.width) / 2;
+			screenPos.y = (Screen.height - screenPos.height) / 2;
+			scopeCam.enabled = true;
+			smallPos.x = (Screen.width - smallPos.width) / 2;
+			smallPos.y = (Screen.height - smallPos.height) / 2;
+			ScopeCanv.SetActive(true);
+			scopeCam.pixelRect = screenPos;
+		}
+		else
+		{
+			scopeCam.enabled = false;
+			ScopeCanv.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Image = UnityEngine.UI.Image;
+
+[Serializable]
+public class SetConqSign : MonoBehaviour
+{
+	public Sprite[] FlagIcons;
+	public Transform TheFlag;
+
+	public virtual void Start ()
+	{
+	}
+
+	public virtual void Update ()
+	{
+		FlagFunction Flag1 = (FlagFunction)((Component)TheFlag).GetComponent(typeof(FlagFunction));
+		if (Flag1.ConqueredTeam == "Blue")
+		{
+			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[2];
+		}
+		if (Flag1.ConqueredTeam == "Red")
+		{
+			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[0];
+		}
+		if (Flag1.ConqueredTeam == "None")
+		{
+			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[1];
+		}
+	}
+}

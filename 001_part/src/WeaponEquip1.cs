@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class WeaponEquip1 : MonoBehaviour
+{
+	public Transform hat;
+
+	public virtual void Start ()
+	{
+		hat = GameObject.FindGameObjectWithTag("SphereStock").transform;
+		attach();
+	}
+
+	public virtual void attach ()
+	{
+		hat.parent = GameObject.Find("WeaponShoulderEquip").transform;
+		hat.localPosition = new Vector3(0, 0, 0);
+	}
+
+	public virtual void Update ()
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+[System.Serializable]
+public class targetwep : MonoBehaviour {
+	
+	public EventTrigger trigger;
+	public EventTrigger.Entry entry;
+
+	public targetwep () {
+		trigger = (EventTrigger)GetComponentInParent (typeof(EventTrigger));
+		entry = new EventTrigger.Entry ();
+	}
+	
+	// Use this for initialization
+	public virtual void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+	
+	}
+
+	public virtual void Main () {
+		entry.eventID = EventTriggerType.PointerClick;
+		trigger.delegates.Add (entry);
+	}
+}
