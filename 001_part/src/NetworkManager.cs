@@ -147,6 +147,7 @@ public class NetworkManager : Photon.MonoBehaviour
 	public virtual IEnumerator OnJoinedLobby() 
 	{
 		isInLobby = true;
+		hostlist = new HostData[] { new HostData() }; // the server this client is connected to
 		yield return new WaitForSeconds(1);
 		BrowserLoadScreen.SetActive(false);
 	}
@@ -160,6 +161,10 @@ public class NetworkManager : Photon.MonoBehaviour
 		GetComponent<PhotonView>().RPC("Notf", PhotonTargets.AllViaServer, PlayerPrefs.GetString("nickname"));
 		HandleCanvas();
 		TeamObject.SetActive(true);
+	}
+	public virtual void OnPhotonJoinRoomFailed()
+	{
+		PhotonNetwork.CreateRoom("RoomGF");
 	}
 	public virtual void OnPhotonRandomJoinFailed()
 	{

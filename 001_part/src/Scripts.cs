@@ -215,7 +215,7 @@ public class FlagQuestions : Photon.MonoBehaviour {
 	/// This runs on every client. It sets the local AnswerValue to +10 and clears CountedAnswer on
 	/// the flag, presumably so the flag reads the new value.
 	/// </summary>
-	[RPC] public void DidEasyCorrect() {
+	[PunRPC] public void DidEasyCorrect() {
 		AnsweredQuestion = true;
 		// The flag is looked up by name on every call, so a GameObject named "Flag" must exist in
 		// the scene.
@@ -229,7 +229,7 @@ public class FlagQuestions : Photon.MonoBehaviour {
 	/// This mirrors DidEasyCorrect but sets -10. It is used for wrong answers and for closing the
 	/// quiz unanswered.
 	/// </summary>
-	[RPC] public void DidEasyWrong() {
+	[PunRPC] public void DidEasyWrong() {
 		AnsweredQuestion = true;
 		TheFlag = GameObject.Find("Flag").transform;
 		FlagFunction flag =  TheFlag.GetComponent<FlagFunction>();
@@ -432,7 +432,7 @@ public class FlagQuestions2 : Photon.MonoBehaviour {
 		}
 		}
 	}
-	[RPC] public void DidEasyCorrect() {
+	[PunRPC] public void DidEasyCorrect() {
 		AnsweredQuestion = true;
 		TheFlag = GameObject.Find("Flag2").transform;
 		FlagFunction2 flag =  TheFlag.GetComponent<FlagFunction2>();
@@ -440,7 +440,7 @@ public class FlagQuestions2 : Photon.MonoBehaviour {
 	AnswerValue = 10;
 	}
 	
-	[RPC] public void DidEasyWrong() {
+	[PunRPC] public void DidEasyWrong() {
 		AnsweredQuestion = true;
 		TheFlag = GameObject.Find("Flag2").transform;
 		FlagFunction2 flag =  TheFlag.GetComponent<FlagFunction2>();
@@ -650,7 +650,7 @@ public class FlagQuestions3 : Photon.MonoBehaviour {
 		}
 		}
 	}
-	[RPC] public void DidEasyCorrect() {
+	[PunRPC] public void DidEasyCorrect() {
 		AnsweredQuestion = true;
 		// A GameObject named "Flag3" with a FlagFunction3 component must exist on every client, or
 		// this lookup fails.
@@ -660,7 +660,7 @@ public class FlagQuestions3 : Photon.MonoBehaviour {
 	AnswerValue = 10;
 	}
 	
-	[RPC] public void DidEasyWrong() {
+	[PunRPC] public void DidEasyWrong() {
 		AnsweredQuestion = true;
 		TheFlag = GameObject.Find("Flag3").transform;
 		FlagFunction3 flag =  TheFlag.GetComponent<FlagFunction3>();
