@@ -4,6 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 // The jobs that run on one client: menus, options, HUD and the player's own controls.
 public class ClientTests : Scene
@@ -208,13 +209,6 @@ public class ClientTests : Scene
 		Frames();
 		Assert.Equal(0, health.HealthValue);
 		Assert.Equal(0, slider.value);
-	}
-
-	static GameObject OwnPlayer()
-	{
-		var player = Obj("Player", "Player");
-		Add<PhotonView>(player).TransferOwnership(PhotonNetwork.player);
-		return player;
 	}
 
 	[Fact]

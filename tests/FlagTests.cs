@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 // The match: the three flags, their icons, the score and the quiz at each flag.
 public class FlagTests : Scene
@@ -10,25 +11,6 @@ public class FlagTests : Scene
 	static readonly Type[] FlagTypes = { typeof(FlagFunction), typeof(FlagFunction2), typeof(FlagFunction3) };
 	static readonly Type[] QuizTypes = { typeof(FlagQuestions), typeof(FlagQuestions2), typeof(FlagQuestions3) };
 	static readonly Type[] SignTypes = { typeof(SetConqSign), typeof(SetConqSign2), typeof(SetConqSign3) };
-	static readonly string[] Names = { "Flag", "Flag2", "Flag3" };
-
-	// The three flags of the map, 100 apart, each a trigger zone of radius 5.
-	static dynamic[] Flags()
-	{
-		Add<Slider>(Obj("CaptureProgress")); Add<Slider>(Obj("CaptureProgress3"));
-		var flags = new dynamic[3];
-		for (int i = 0; i < 3; i++)
-		{
-			var go = Obj(Names[i]);
-			go.transform.position = new Vector3(i * 100, 0, 0);
-			Add<PhotonView>(go); Add<Renderer>(go);
-			Add<Collider>(go, c => { c.isTrigger = true; c.radius = 5; });
-			flags[i] = go.AddComponent(FlagTypes[i]);
-			flags[i].materials = new[] { new Material { name = "red" }, new Material { name = "white" }, new Material { name = "blue" } };
-			if (i == 1) flags[i].CaptureProgress = Add<Slider>(Obj("CaptureProgress2"));
-		}
-		return flags;
-	}
 
 	static GameObject Member(string team, Vector3 at)
 	{
@@ -39,15 +21,6 @@ public class FlagTests : Scene
 		return go;
 	}
 
-	static Image Sign(int i, GameObject flag)
-	{
-		var image = Add<Image>(Obj("Sign" + i));
-		dynamic sign = image.gameObject.AddComponent(SignTypes[i]);
-		sign.FlagIcons = new[] { new Sprite { name = "red" }, new Sprite { name = "none" }, new Sprite { name = "blue" } };
-		sign.TheFlag = flag.transform;
-		return image;
-	}
-
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
@@ -55,9 +28,9 @@ public class FlagTests : Scene
 	public void One_team_alone_for_60_seconds_conquers_the_flag_and_its_icon_follows(int i)
 	{
 		JoinRoomAsMaster();
-		dynamic flag = Flags()[i];
-		GameObject flagObject = ((Component)flag).gameObject;
-		Image sign = Sign(i, flagObject);
+		GameObject flagObject = Flags()[i];
+		dynamic flag = flagObject.GetComponent(FlagTypes[i]);
+		Image sign = Sign(SignTypes[i], flagObject);
 		Frames();
 		Assert.Equal("none", sign.sprite.name);
 		var blue = Member("BlueTeam", flagObject.transform.position);
@@ -99,17 +72,8 @@ public class FlagTests : Scene
 	public void The_master_scores_the_conquered_flags_and_ends_the_match_at_499()
 	{
 		PlayerPrefs.SetString("games_won", "3"); PlayerPrefs.SetString("game_lost", "4"); PlayerPrefs.SetInt("myTeam", 2);
-		dynamic[] flags = Flags();
-		var fader = Obj("Fader");
-		Add<GUITexture>(fader);
-		var mod = Add<GameModFunctions>(Obj("GameMod"), g =>
-		{
-			g.TheFader = fader; g.GUIWin = Obj("GUIWin"); g.BlueWon = Obj("BlueWon"); g.RedWon = Obj("RedWon");
-			g.TeamBlueScoreBar = Add<Slider>(Obj("BlueBar")); g.TeamRedScoreBar = Add<Slider>(Obj("RedBar"));
-			g.TeamBlueScoreText = Text("BlueScore"); g.TeamRedScoreText = Text("RedScore");
-		});
-		Add<PhotonView>(mod.gameObject);
-		mod.GUIWin.SetActive(false); mod.BlueWon.SetActive(false); mod.RedWon.SetActive(false);
+		dynamic[] flags = Flags().Select((f, n) => (dynamic)f.GetComponent(FlagTypes[n])).ToArray();
+		var mod = GameMod();
 		flags[1].ConqueredTeam = "Blue"; flags[2].ConqueredTeam = "Red";
 		Frames();
 		JoinRoomAsMaster();
@@ -129,7 +93,7 @@ public class FlagTests : Scene
 		Assert.Equal("500 / 500", mod.TeamBlueScoreText.text);
 		Assert.False(PhotonNetwork.connected);
 		Host.Run(3);
-		Assert.Equal(Color.black.a, fader.GetComponent<GUITexture>().color.a, 2);
+		Assert.Equal(Color.black.a, mod.TheFader.GetComponent<GUITexture>().color.a, 2);
 		Assert.True(mod.GUIWin.activeSelf);
 		Assert.True(mod.BlueWon.activeSelf);
 		Assert.Equal("4", PlayerPrefs.GetString("games_won"));
@@ -143,8 +107,8 @@ public class FlagTests : Scene
 	public void The_G_button_opens_a_question_in_the_flag_zone_and_the_answer_is_scored(int i)
 	{
 		JoinRoomAsMaster();
-		dynamic flag = Flags()[i];
-		GameObject flagObject = ((Component)flag).gameObject;
+		GameObject flagObject = Flags()[i];
+		dynamic flag = flagObject.GetComponent(FlagTypes[i]);
 		dynamic quiz = flagObject.AddComponent(QuizTypes[i]);
 		quiz.QuestionUI = Obj("QuestionUI"); quiz.GuideText = Obj("Guide"); quiz.QuestionText = Text("Question");
 		var buttons = new[] { Text("A1"), Text("A2"), Text("A3"), Text("A4") };

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 // The menu's way into a match: lobby, server, team.
 public class LobbyTests : Scene

@@ -2,17 +2,11 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 // Weapons, bullets, ammo packages, the scope and the players' movement over the network.
 public class WeaponTests : Scene
 {
-	static GameObject OwnPlayer(string name = "Player")
-	{
-		var player = Obj(name, "Player");
-		Add<PhotonView>(player).TransferOwnership(PhotonNetwork.player);
-		return player;
-	}
-
 	static Rigidbody Projectile(string name, string tag)
 	{
 		var prefab = Prefab(name, tag);

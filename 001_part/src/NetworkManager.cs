@@ -493,7 +493,7 @@ public class NetworkManager : Photon.MonoBehaviour
 	{
 			getAccount = new WWW("http://scores.example/setscore.php?nickname="+WWW.EscapeURL(PlayerPrefs.GetString("nickname"))+"&score="+WWW.EscapeURL(PlayerPrefs.GetString("score_kill")));
 		    yield return getAccount;
-			setGame = new WWW("http://scores.example/setscore.php?nickname="+WWW.EscapeURL(PlayerPrefs.GetString("nickname"))+"&won=1"+"&lost=2");
+			setGame = new WWW("http://scores.example/setscore.php?nickname="+WWW.EscapeURL(PlayerPrefs.GetString("nickname"))+"&won="+WWW.EscapeURL(PlayerPrefs.GetString("games_won"))+"&lost="+WWW.EscapeURL(PlayerPrefs.GetString("game_lost")));
 		    yield return setGame;
 		    Debug.Log(setGame.text);
 			Debug.Log("gfg"+getAccount.text);

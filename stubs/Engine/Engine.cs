@@ -138,7 +138,13 @@ namespace UnityEngine.UI
 
 	public class Slider : Behaviour { public float value; }
 	public class Image : Behaviour { public Sprite sprite; }
-	public class InputField : Behaviour { public string text = ""; }
+	public class InputField : Behaviour
+	{
+		string value = "";
+		/// <summary>The Text that shows what is typed; the scene wires it.</summary>
+		public Text textComponent;
+		public string text { get { return value; } set { this.value = value; if (textComponent) textComponent.text = value; } }
+	}
 	public class Toggle : Behaviour { public bool isOn; }
 }
 

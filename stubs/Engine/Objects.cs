@@ -78,7 +78,8 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf { get { return self; } }
-		public bool activeInHierarchy { get { return self && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		// A prefab, and all under it, is no scene object.
+		public bool activeInHierarchy { get { return self && !destroyed && (transform.parent == null ? !isPrefab : transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { self = value; }
 
