@@ -272,7 +272,6 @@ public class ClientTests : Scene
 	{
 		var player = OwnPlayer();
 		Add<rotateC>(player);
-		PhotonNetwork.ConnectUsingSettings("V1.0.4");
 		Frames();
 		PlayerPrefs.SetInt("isPlayerAnswering", 1);
 		Host.SetAxis("Mouse X", 1);

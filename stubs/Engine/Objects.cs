@@ -68,8 +68,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -80,10 +78,8 @@ namespace UnityEngine
 		public bool activeSelf { get { return self; } }
 		// A prefab, and all under it, is no scene object.
 		public bool activeInHierarchy { get { return self && !destroyed && (transform.parent == null ? !isPrefab : transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active { get { return activeInHierarchy; } }
 		public void SetActive(bool value) { self = value; }
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -184,7 +180,6 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 
 		public Component GetComponentInParent(Type type)
 		{
@@ -197,7 +192,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		[NonSerialized] Transform parentT;
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -230,15 +225,13 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
 		public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
-
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public class Behaviour : Component

@@ -15,7 +15,7 @@ namespace Photon
 [AttributeUsage(AttributeTargets.Method)]
 public sealed class PunRPC : Attribute { }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, AllBuffered, AllViaServer }
 
 public sealed class PhotonMessageInfo { }
 
@@ -189,11 +189,7 @@ public static class PhotonNetwork
 	internal static void Rpc(PhotonPlayer sender, PhotonView view, string method, PhotonTargets target, object[] args)
 	{
 		args = args ?? new object[0];
-		if (target == PhotonTargets.AllBuffered || target == PhotonTargets.OthersBuffered || target == PhotonTargets.AllBufferedViaServer)
-			buffered.Add(new Buffered { sender = sender, viewID = view.viewID, method = method });
-		bool toSelf = target == PhotonTargets.MasterClient ? isMasterClient
-			: target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered ? sender != player : true;
-		if (!toSelf) return;
+		if (target == PhotonTargets.AllBuffered) buffered.Add(new Buffered { sender = sender, viewID = view.viewID, method = method });
 		foreach (UnityEngine.MonoBehaviour b in view.gameObject.GetComponents<UnityEngine.MonoBehaviour>())
 			foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (m.Name == method && m.GetCustomAttribute<PunRPC>() != null && Fits(m.GetParameters(), args))
