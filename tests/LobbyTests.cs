@@ -95,7 +95,7 @@ public class LobbyTests : Scene
 		var nm = Menu();
 		Frames();
 		JoinRoomAsMaster();
-		var remote = Host.AddRemotePlayer("Sam");
+		var remote = Host.AddRemotePlayer();
 		var avatar = Obj("SamPlayer");
 		var view = Add<PhotonView>(avatar);
 		view.TransferOwnership(remote);

@@ -190,7 +190,7 @@ public class WeaponTests : Scene
 		var own = OwnPlayer();
 		Add<testwalk>(own);
 		var copy = Obj("Copy");
-		Add<PhotonView>(copy).TransferOwnership(Host.AddRemotePlayer("Sam"));
+		Add<PhotonView>(copy).TransferOwnership(Host.AddRemotePlayer());
 		var remote = Add<testwalk>(copy);
 		Frames();
 		own.transform.position = new Vector3(10, 0, 0);

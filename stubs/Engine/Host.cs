@@ -81,9 +81,9 @@ namespace UnityEngine
 
 		// ---- the network stand-in's host side ----
 
-		public static PhotonPlayer AddRemotePlayer(string name)
+		public static PhotonPlayer AddRemotePlayer()
 		{
-			var p = new PhotonPlayer(false, name);
+			var p = new PhotonPlayer();
 			PhotonNetwork.room.players.Add(p);
 			return p;
 		}

@@ -21,11 +21,7 @@ public sealed class PhotonMessageInfo { }
 
 public sealed class PhotonPlayer
 {
-	static int lastId;
-	public readonly int ID;
-	public readonly bool isLocal;
-	public string name;
-	internal PhotonPlayer(bool isLocal, string name) { ID = ++lastId; this.isLocal = isLocal; this.name = name; }
+	internal PhotonPlayer() { }
 }
 
 public sealed class PhotonStream
@@ -94,7 +90,7 @@ public static class PhotonNetwork
 	{
 		rooms.Clear(); buffered.Clear(); PhotonView.views.Clear();
 		room = null; isConnected = inLobby = false;
-		player = new PhotonPlayer(true, "");
+		player = new PhotonPlayer();
 	}
 
 	public static bool ConnectUsingSettings(string gameVersion)
