@@ -119,7 +119,7 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+			return Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
 		}
 
 		static void Send(string message)
