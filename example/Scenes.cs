@@ -30,11 +30,13 @@ public static class Scenes
 		return Host.RegisterPrefab(go);
 	}
 
-	// A team's player: the root counts as a player, its body stands in the flags' zones.
+	// A team's player: the root counts as a player and keeps its score, its body stands in the flags' zones.
 	static GameObject PlayerPrefab(string name, string team)
 	{
 		var player = Prefab(name, "Player");
-		Add<Collider>(Obj("Body", team, player));
+		Add<information>(player);
+		var body = Obj("Body", team, player);
+		Add<Collider>(body); Add<PhotonView>(body);
 		return player;
 	}
 
@@ -72,6 +74,7 @@ public static class Scenes
 			}
 		});
 		Add<Text>(nm.ImgLoad);
+		Add<Text>(Obj("ScoreKill", null, nm.GUIPlayer)); // the HUD's kill count
 		Add<PhotonView>(nm.gameObject);
 		Add<AudioSource>(nm.gameObject);
 		Add<Animator>(nm.inJoinNotf.gameObject);

@@ -106,6 +106,7 @@ public class FlagTests : Scene
 	[InlineData(2)]
 	public void The_G_button_opens_a_question_in_the_flag_zone_and_the_answer_is_scored(int i)
 	{
+		var nm = Menu();
 		JoinRoomAsMaster();
 		GameObject flagObject = Flags()[i];
 		dynamic flag = flagObject.GetComponent(FlagTypes[i]);
@@ -117,7 +118,8 @@ public class FlagTests : Scene
 		var controls = Add<TouchControls>(Obj("Controls"));
 		Action pressG = new Action[] { controls.GButton, controls.G2Button, controls.G3Button }[i];
 		var answer = QuizTypes[i].GetMethod("AnswerQuestion" + (i + 1));
-		var player = Member("BlueTeam", new Vector3(0, 50, 0));
+		nm.SetTeam(2); // spawns away from the flags
+		var player = GameObject.Find("BluePlayer(Clone)");
 		Frames();
 		pressG();
 		Frames();

@@ -139,10 +139,6 @@ public class WebTests : Scene, IDisposable
 		Assert.Equal(new[] { "1", "P7", "70", "7", "1", "2", "eg" }, new[] { nm.numone.text, nm.nickone.text, nm.Killone.text, nm.Deathone.text, nm.Wonone.text, nm.Lostone.text, nm.counone.sprite.name });
 		Assert.Equal(new[] { "5", "P3" }, new[] { nm.numfive.text, nm.nickfive.text });
 
-		nm.nexttops(); // the menu is hidden: back to it
-		Assert.False(nm.HighScores.activeSelf);
-		Assert.True(nm.Canv.activeSelf);
-		nm.HighScores.SetActive(true);
 		nm.nexttops();
 		Frames();
 		Assert.Equal(new[] { "6", "P2", "20", "us", "7", "P1", "8", "" }, new[] { nm.numone.text, nm.nickone.text, nm.Killone.text, nm.countwo.sprite.name, nm.numtwo.text, nm.nicktwo.text, nm.numthree.text, nm.nickthree.text });
@@ -153,10 +149,46 @@ public class WebTests : Scene, IDisposable
 		Frames();
 		Assert.Equal(new[] { "1", "P7" }, new[] { nm.numone.text, nm.nickone.text });
 
-		nm.Canv.SetActive(false);
-		nm.tops();
+		nm.tops(); // back to the menu, where next does nothing
 		Assert.False(nm.HighScores.activeSelf);
 		Assert.True(nm.Canv.activeSelf);
+		nm.nexttops();
+		Frames();
+		Assert.False(nm.HighScores.activeSelf);
+		Assert.Equal("1", nm.numone.text);
+	}
+
+	[Fact]
+	public void A_player_in_another_players_room_shows_its_kills_and_posts_its_match_on_leaving()
+	{
+		Register("Nour", "nour@x.eg");
+		new WWW("http://scores.example/setscore.php?nickname=Nour&score=12&death=5&won=3&lost=4");
+		var mysql = Login();
+		Frames();
+		mysql.EmailField.text = "nour@x.eg"; mysql.PasswordField.text = "pw";
+		mysql.AttemptLogin();
+		Frames(2);
+		var nm = Menu();
+		Host.AddRemoteRoom("RoomGF");
+		Frames();
+		nm.AttemptToJoinLobby();
+		Frames();
+		nm.ConnectToServer(0);
+		Frames(2);
+		Assert.False(PhotonNetwork.isMasterClient);
+		Assert.False(GameObject.Find("MapEgy(Clone)") || GameObject.Find("MapDebug(Clone)"));
+		nm.SetTeam(1);
+		var info = GameObject.Find("RedPlayer(Clone)").GetComponent<information>();
+		info.Score_Kill = 3; info.Score_Death = 2; // as the inspector could
+		Frames();
+		Assert.Equal("Kill : 3", GameObject.Find("ScoreKill").GetComponent<Text>().text);
+
+		nm.DisconnectFromServer();
+		Frames(3);
+		Assert.Equal(new[] { "3", "2", "15", "7" }, new[] { "score_kill", "score_death", "AllKills", "AllDeath" }.Select(PlayerPrefs.GetString));
+		Assert.Equal(new[] { 15, 7 }, new[] { info.AllKills, info.AllDeath });
+		Assert.StartsWith("Nour,EG,3,2,3,4,", new WWW("http://scores.example/getscores.php?gets=1").text);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

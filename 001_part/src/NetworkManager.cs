@@ -180,7 +180,7 @@ public class NetworkManager : Photon.MonoBehaviour
 	}
     public virtual IEnumerator NextT()
     {
-    	if(!Canv.active)
+    	if(Canv.active)
     	{
     		Debug.Log("CLICK");
     		if(HighScores.active){
@@ -489,7 +489,7 @@ public class NetworkManager : Photon.MonoBehaviour
 	{
 		PhotonNetwork.Disconnect();
 	}
-	public virtual IEnumerator OnDisconnectedFromServer()
+	public virtual IEnumerator OnDisconnectedFromPhoton()
 	{
 			getAccount = new WWW("http://scores.example/setscore.php?nickname="+WWW.EscapeURL(PlayerPrefs.GetString("nickname"))+"&score="+WWW.EscapeURL(PlayerPrefs.GetString("score_kill")));
 		    yield return getAccount;

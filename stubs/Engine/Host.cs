@@ -88,6 +88,14 @@ namespace UnityEngine
 			return p;
 		}
 
+		/// <summary>A room that a remote player created and holds before this client joins.</summary>
+		public static PhotonPlayer AddRemoteRoom(string name)
+		{
+			var p = new PhotonPlayer();
+			PhotonNetwork.rooms[name] = new PhotonNetwork.Room { name = name, players = { p } };
+			return p;
+		}
+
 		public static void RemotePlayerLeaves(PhotonPlayer p)
 		{
 			Post(() => { PhotonNetwork.room.players.Remove(p); Broadcast("OnPhotonPlayerDisconnected", p); });

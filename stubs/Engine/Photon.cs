@@ -41,7 +41,7 @@ public class PhotonView : Photon.MonoBehaviour
 	[NonSerialized] readonly int id;
 	[NonSerialized] PhotonPlayer ownerPlayer;
 
-	public PhotonView() { id = ++lastId; views[id] = this; }
+	public PhotonView() { id = ++lastId; views[id] = this; ownerPlayer = PhotonNetwork.spawning; }
 
 	public int viewID { get { return id; } }
 	/// <summary>The owning player; null while the room owns it.</summary>
@@ -73,9 +73,10 @@ public static class PhotonNetwork
 		public string method;
 	}
 
-	static Dictionary<string, Room> rooms = new Dictionary<string, Room>();
+	internal static Dictionary<string, Room> rooms = new Dictionary<string, Room>();
 	internal static Room room;
 	internal static List<Buffered> buffered = new List<Buffered>();
+	internal static PhotonPlayer spawning;
 	static bool isConnected, inLobby;
 
 	public static bool connected { get { return isConnected; } }
@@ -89,7 +90,7 @@ public static class PhotonNetwork
 	internal static void Reset()
 	{
 		rooms.Clear(); buffered.Clear(); PhotonView.views.Clear();
-		room = null; isConnected = inLobby = false;
+		room = null; spawning = null; isConnected = inLobby = false;
 		player = new PhotonPlayer();
 	}
 
@@ -146,15 +147,16 @@ public static class PhotonNetwork
 			isConnected = inLobby = false;
 			if (wasInLobby) Host.Broadcast("OnLeftLobby");
 			if (wasInRoom) Host.Broadcast("OnLeftRoom");
-			Host.Broadcast("OnDisconnectedFromServer");
+			Host.Broadcast("OnDisconnectedFromPhoton");
 		});
 	}
 
-	/// <summary>Clones the prefab of that name, which the local player then owns.</summary>
+	/// <summary>Clones the prefab of that name, whose views the local player owns before they wake.</summary>
 	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group)
 	{
+		spawning = player;
 		GameObject go = InstantiateSceneObject(prefabName, position, rotation, group, null);
-		foreach (PhotonView v in go.GetComponentsInTree<PhotonView>()) v.TransferOwnership(player);
+		spawning = null;
 		return go;
 	}
 
