@@ -96,7 +96,7 @@ public static class Scenes
 			var go = flags[i] = Obj(i == 0 ? "Flag" : "Flag" + (i + 1));
 			go.transform.position = new Vector3(i * 100, 0, 0);
 			Add<PhotonView>(go); Add<Renderer>(go);
-			Add<Collider>(go, c => { c.isTrigger = true; c.radius = 5; });
+			Add<SphereCollider>(go, c => { c.isTrigger = true; c.radius = 5; });
 			dynamic flag = go.AddComponent(FlagTypes[i]);
 			flag.materials = new[] { new Material { name = "red" }, new Material { name = "white" }, new Material { name = "blue" } };
 			if (i == 1) flag.CaptureProgress = Add<Slider>(Obj("CaptureProgress2"));

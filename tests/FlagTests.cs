@@ -34,8 +34,10 @@ public class FlagTests : Scene
 		Frames();
 		Assert.Equal("none", sign.sprite.name);
 		var blue = Member("BlueTeam", flagObject.transform.position);
+		var mate = Member("BlueTeam", flagObject.transform.position);
 		Host.Run(30);
 		Assert.InRange((float)flag.CaptureProgress.value, 45, 52);
+		mate.transform.position = new Vector3(0, 50, 0); // one leaves, the other keeps the capture
 		var red = Member("RedTeam", flagObject.transform.position);
 		Host.Run(20); // both teams: the timer holds
 		red.transform.position = new Vector3(0, 50, 0);
@@ -98,6 +100,12 @@ public class FlagTests : Scene
 		Assert.True(mod.BlueWon.activeSelf);
 		Assert.Equal("4", PlayerPrefs.GetString("games_won"));
 		Assert.Equal("4", PlayerPrefs.GetString("game_lost"));
+
+		mod.BlueWon.SetActive(false); PlayerPrefs.SetInt("myTeam", 1); // as a red player sees it
+		mod.StartCoroutine(mod.EndMatch());
+		Host.Run(3);
+		Assert.True(mod.BlueWon.activeSelf);
+		Assert.Equal("5", PlayerPrefs.GetString("game_lost"));
 	}
 
 	[Theory]

@@ -151,7 +151,37 @@ public class WeaponTests : Scene
 		Assert.Equal(1, PlayerPrefs.GetInt("Reload"));
 		Assert.False(packages[3]);
 		Assert.Equal(GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Package(Clone)"), PackageSpawner.PackagesInScene);
+
+		PlayerPrefs.SetInt("Reload", 0);
+		var other = Obj("Other", "Player");
+		Add<Collider>(other);
+		Add<PhotonView>(other).TransferOwnership(Host.AddRemotePlayer());
+		other.transform.position = packages[5].transform.position;
+		Frames();
+		Assert.Equal(0, PlayerPrefs.GetInt("Reload"));
+		Assert.False(packages[5]);
+		Assert.Equal(GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Package(Clone)"), PackageSpawner.PackagesInScene);
 		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void On_another_client_a_package_is_left_to_the_master()
+	{
+		var master = Host.AddRemoteRoom("RoomGF");
+		PhotonNetwork.ConnectUsingSettings("V1.0.4");
+		Frames();
+		PhotonNetwork.JoinRoom("RoomGF");
+		Frames();
+		var package = Obj("Package(Clone)");
+		Add<Collider>(package);
+		Add<PhotonView>(package).TransferOwnership(master);
+		Add<PackageFunctions>(package);
+		var player = OwnPlayer();
+		Add<Collider>(player);
+		Frames();
+		Assert.Equal(1, PlayerPrefs.GetInt("Reload"));
+		Assert.True(package);
+		Assert.Equal(0, PackageSpawner.PackagesInScene);
 	}
 
 	[Fact]
@@ -167,6 +197,10 @@ public class WeaponTests : Scene
 		var gun = Obj("Gun", "isSniper");
 		Add<PhotonView>(gun).TransferOwnership(PhotonNetwork.player);
 		var scoper = Add<Scoper>(gun, s => s.scopeCam = Add<Camera>(Obj("ScopeCam")));
+		JoinRoomAsMaster();
+		var remoteGun = Obj("RemoteGun", "isSniper");
+		Add<PhotonView>(remoteGun).TransferOwnership(Host.AddRemotePlayer());
+		Add<Scoper>(remoteGun, s => s.scopeCam = Add<Camera>(Obj("RemoteScopeCam")));
 		var controls = Add<TouchControls>(Obj("Controls"));
 		Frames();
 		Assert.Same(arms, zoom.animation2);
@@ -181,6 +215,7 @@ public class WeaponTests : Scene
 		Frames();
 		Assert.False(scoper.scopeCam.enabled);
 		Assert.False(scopeDraw.activeSelf);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

@@ -80,7 +80,7 @@ public class WebTests : Scene, IDisposable
 		Frames(2);
 		Assert.Equal(2, Application.loadedLevel);
 		var stored = new[] { "Email", "AccPass", "accountid", "nickname", "country", "score_kill", "score_death", "AllKills", "AllDeath", "games_won", "game_lost", "answer_correct", "money", "isBanned" };
-		Assert.Equal(new[] { "sam@x.fr", "pw", "2", "Sam", "FR", "0", "0", "0", "0", "0", "0", "0", "0", "0" }, stored.Select(PlayerPrefs.GetString));
+		Assert.Equal(new[] { "sam@x.fr", "", "2", "Sam", "FR", "0", "0", "0", "0", "0", "0", "0", "0", "0" }, stored.Select(PlayerPrefs.GetString));
 		Assert.Null(GameObject.Find("Mysql"));
 	}
 
@@ -108,6 +108,7 @@ public class WebTests : Scene, IDisposable
 		Frames();
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal("Nour", PlayerPrefs.GetString("nickname"));
+		Assert.Equal("pw", PlayerPrefs.GetString("AccPass"));
 	}
 
 	[Fact]
@@ -169,7 +170,7 @@ public class WebTests : Scene, IDisposable
 		mysql.AttemptLogin();
 		Frames(2);
 		var nm = Menu();
-		Host.AddRemoteRoom("RoomGF");
+		var holder = Host.AddRemoteRoom("RoomGF");
 		Frames();
 		nm.AttemptToJoinLobby();
 		Frames();
@@ -180,6 +181,9 @@ public class WebTests : Scene, IDisposable
 		nm.SetTeam(1);
 		var info = GameObject.Find("RedPlayer(Clone)").GetComponent<information>();
 		info.Score_Kill = 3; info.Score_Death = 2; // as the inspector could
+		var copy = Obj("BluePlayer(Clone)", "Player"); // the room holder's player
+		Add<PhotonView>(copy).TransferOwnership(holder);
+		Add<information>(copy, c => c.Score_Kill = 5);
 		Frames();
 		Assert.Equal("Kill : 3", GameObject.Find("ScoreKill").GetComponent<Text>().text);
 

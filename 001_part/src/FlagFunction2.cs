@@ -100,20 +100,22 @@ public class FlagFunction2 : Photon.MonoBehaviour {
         }
     }
 
-    //Resets vars when people leave
+    //Resets vars when the last of a team leaves
     void OnTriggerExit(Collider other) {
+        foreach (Collider c in Physics.OverlapSphere(transform.position, GetComponent<SphereCollider>().radius))
+            if (c != other && c.CompareTag(other.tag)) return; //a teammate still holds the zone
         if (other.CompareTag("BlueTeam")) {
             DidHoldCapture = false;
             BlueCanCapture = false;
             isTeamBlueInCol = false;
-            truecaller2 = false;
+            truecaller2 = RedCanCapture;
 
         }
         if (other.CompareTag("RedTeam")) {
             DidHoldCapture = false;
             RedCanCapture = false;
             isTeamRedInCol = false;
-            truecaller2 = false;
+            truecaller2 = BlueCanCapture;
 
 
         }

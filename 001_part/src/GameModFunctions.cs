@@ -112,8 +112,8 @@ public class GameModFunctions : Photon.MonoBehaviour
 				TogGameWon = TogGameWon + 1;
 				PlayerPrefs.SetString("games_won", TogGameWon.ToString());
 				Debug.Log(RuntimeServices.op_Addition("Iam Won : ", PlayerPrefs.GetString("games_won")));
-				BlueWon.SetActive(true);
 			}
+			BlueWon.SetActive(true);
 		}
 
 		if (TeamWon == "RedWon")

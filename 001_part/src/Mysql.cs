@@ -177,7 +177,7 @@ public class Mysql : MonoBehaviour
 		{
 			StartCoroutine(CheckIP());
 			ServerMessage = "Plaese Wait ... Getting Your Country! ";
-			OutPutField.color = new Color(255f, 102f, 0f);
+			OutPutField.color = new Color(255/255f, 102/255f, 0f);
 			yield return StartCoroutine(CheckIP());
 			CheckCon = 1;
 		}
@@ -185,7 +185,7 @@ public class Mysql : MonoBehaviour
 		hs_post = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://wf.game-server.example/index.php/?nickname=", WWW.EscapeURL(NickName)), "&email="), WWW.EscapeURL(Email)), "&password="), WWW.EscapeURL(Password)), "&country="), WWW.EscapeURL(ff)));
 		UnityEngine.Debug.Log(hs_post.uploadProgress);
 		ServerMessage = "Plaese Wait ... Sending Your Informatin!";
-		OutPutField.color = new Color(255f, 102f, 0f);
+		OutPutField.color = new Color(255/255f, 102/255f, 0f);
 		yield return hs_post;
 		ServerMessage = hs_post.text;
 		OutPutField.color = new Color(255f, 0f, 0f);
@@ -214,14 +214,14 @@ public class Mysql : MonoBehaviour
 	{
 		StartCoroutine(NewLogin());
 		ServerMessage = "Attempting to Login";
-		OutPutField.color = new Color(255f, 102f, 0f);
+		OutPutField.color = new Color(255/255f, 102/255f, 0f);
 	}
 
 	public void RemMe(object emaila, object passworda, object accid, object money, object country, object nickname, object score_kill, object games_won, object score_death, object game_lost, object answer_correct, object isBanned)
 	{
 		ServerMessage = "Update information account....";
 		PlayerPrefs.SetString("Email", RuntimeServices.Coerce(emaila, typeof(string)) as string);
-		PlayerPrefs.SetString("AccPass", password);
+		PlayerPrefs.SetString("AccPass", RememberEmail.isOn ? password : string.Empty);
 		PlayerPrefs.SetString("accountid", RuntimeServices.Coerce(accid, typeof(string)) as string);
 		PlayerPrefs.SetString("nickname", RuntimeServices.Coerce(nickname, typeof(string)) as string);
 		PlayerPrefs.SetString("country", RuntimeServices.Coerce(country, typeof(string)) as string);

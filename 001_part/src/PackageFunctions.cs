@@ -9,9 +9,12 @@ public class PackageFunctions : Photon.MonoBehaviour
 	}
 	public virtual void OnCollisionEnter (Collision  other ){ 
 		if (other.collider.CompareTag("Player")) {
-			PlayerPrefs.SetInt("Reload", 1);
-			PhotonNetwork.Destroy (gameObject);
-			PackageSpawner.ExecutePackage ();
+			if (other.collider.GetComponent<PhotonView>().isMine)
+				PlayerPrefs.SetInt("Reload", 1);
+			if (PhotonNetwork.isMasterClient) {
+				PhotonNetwork.Destroy (gameObject);
+				PackageSpawner.ExecutePackage ();
+			}
 		}
 	}
 }

@@ -35,6 +35,8 @@ public class Scoper : Photon.MonoBehaviour
 
 	public virtual void OnGUI ()
 	{
+		if (!GetComponent<PhotonView>().isMine)
+			return;
 		if (enableAim && isSniper)
 		{
 			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Screen.width), ", "), Screen.height));

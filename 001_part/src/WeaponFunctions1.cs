@@ -123,7 +123,6 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 			var rect2 = new Rect(rScope.x, rScope.y, rScope.width, rScope.height);
 				
 				if(TouchControls.Fire1Pressed){ 
-					BulletUI.text = MagBullets + " / " + TotalBullets;
 					if (isSniper == false  && MagBullets > 0 && !Reloading)
 						Riflefire ();
 					
@@ -134,6 +133,7 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 					}
 					
 				}
+				BulletUI.text = MagBullets + " / " + TotalBullets;
 				
 				if (Input.GetMouseButton (0)) { 
 					

@@ -50,6 +50,8 @@ public class information : Photon.MonoBehaviour {
 	
 	public virtual System.Collections.IEnumerator OnLeftRoom ()
 	{
+		if (!GetComponent<PhotonView>().isMine)
+			yield break;
 		dedesd = Score_Death;
 		askdks = GameWons;
 		dlcfdr = GameLoses;

@@ -8,7 +8,6 @@ public class targetwep : MonoBehaviour {
 	public EventTrigger.Entry entry;
 
 	public targetwep () {
-		trigger = (EventTrigger)GetComponentInParent (typeof(EventTrigger));
 		entry = new EventTrigger.Entry ();
 	}
 	
@@ -22,7 +21,8 @@ public class targetwep : MonoBehaviour {
 	
 	}
 
-	public virtual void Main () {
+	public virtual void Awake () {
+		trigger = (EventTrigger)GetComponentInParent (typeof(EventTrigger));
 		entry.eventID = EventTriggerType.PointerClick;
 		trigger.delegates.Add (entry);
 	}

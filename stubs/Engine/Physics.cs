@@ -12,6 +12,8 @@ namespace UnityEngine
 		public float radius = 0.5f;
 	}
 
+	public class SphereCollider : Collider { }
+
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
