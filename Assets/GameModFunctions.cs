@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -111,7 +110,7 @@ public class GameModFunctions : Photon.MonoBehaviour
 			{
 				TogGameWon = TogGameWon + 1;
 				PlayerPrefs.SetString("games_won", TogGameWon.ToString());
-				Debug.Log(RuntimeServices.op_Addition("Iam Won : ", PlayerPrefs.GetString("games_won")));
+				Debug.Log("Iam Won : " + PlayerPrefs.GetString("games_won"));
 			}
 			BlueWon.SetActive(true);
 		}
@@ -128,7 +127,7 @@ public class GameModFunctions : Photon.MonoBehaviour
 				TogGameLose = TogGameLose + 1;
 				PlayerPrefs.SetString("game_lost", TogGameLose.ToString());
 			}
-			Debug.Log(RuntimeServices.op_Addition("Iam Won : ", PlayerPrefs.GetString("game_lost")));
+			Debug.Log("Iam Won : " + PlayerPrefs.GetString("game_lost"));
 			RedWon.SetActive(true);
 		}
 	}
@@ -216,7 +215,7 @@ public class GameModFunctions : Photon.MonoBehaviour
 				DidResetTimer = false;
 				DidCollectScore = true;
 				TeamBlueScoreBar.value = TeamBlueScore;
-				TeamBlueScoreText.text = RuntimeServices.op_Addition(TeamBlueScore, " / 500");
+				TeamBlueScoreText.text = TeamBlueScore + " / 500";
 			}
 			GetComponent<PhotonView>().RPC("ScoreSyncerBlue", PhotonTargets.AllBuffered, TeamBlueScore, MatchEnded, TeamWon);
 		}
@@ -243,7 +242,7 @@ public class GameModFunctions : Photon.MonoBehaviour
 				DidCollectScore = true;
 				DidResetTimer = false;
 				TeamRedScoreBar.value = TeamRedScore;
-				TeamRedScoreText.text = RuntimeServices.op_Addition(TeamRedScore, " / 500");
+				TeamRedScoreText.text = TeamRedScore + " / 500";
 			}
 			GetComponent<PhotonView>().RPC("ScoreSyncerRed", PhotonTargets.AllBuffered, TeamRedScore, MatchEnded, TeamWon);
 		}
@@ -268,10 +267,10 @@ public class GameModFunctions : Photon.MonoBehaviour
 	public virtual void BarsSync ()
 	{
 		TeamBlueScoreBar.value = TeamBlueScore;
-		TeamBlueScoreText.text = RuntimeServices.op_Addition(TeamBlueScore, " / 500");
+		TeamBlueScoreText.text = TeamBlueScore + " / 500";
 
 		TeamRedScoreBar.value = TeamRedScore;
-		TeamRedScoreText.text = RuntimeServices.op_Addition(TeamRedScore, " / 500");
+		TeamRedScoreText.text = TeamRedScore + " / 500";
 	}
 
 	public virtual void FadeToClear ()

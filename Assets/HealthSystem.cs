@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 [Serializable]
 public class HealthSystem : MonoBehaviour
@@ -22,7 +21,7 @@ public class HealthSystem : MonoBehaviour
 		{
 			int Alea;
 			Alea = 0;
-			Alea = UnityEngine.Random.Range(0, Extensions.get_length(BulletDamages));
+			Alea = UnityEngine.Random.Range(0, BulletDamages.Length);
 			HealthValue -= BulletDamages[Alea];
 			HealthBarS.value = HealthValue;
 		}

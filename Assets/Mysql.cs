@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -102,12 +101,12 @@ public class Mysql : MonoBehaviour
 		if (RememberAuto == "ON")
 		{
 			Autologin.isOn = true;
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition("ZzZ", PlayerPrefs.GetString("AutoLogin")));
+			UnityEngine.Debug.Log("ZzZ" + PlayerPrefs.GetString("AutoLogin"));
 		}
 		if (RememberAuto == "OFF")
 		{
 			Autologin.isOn = false;
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition("LlL", PlayerPrefs.GetString("AutoLogin")));
+			UnityEngine.Debug.Log("LlL" + PlayerPrefs.GetString("AutoLogin"));
 		}
 		if (RememberEmail.isOn)
 		{
@@ -133,7 +132,7 @@ public class Mysql : MonoBehaviour
 		if (Autologin.isOn && PlayerPrefs.GetString("AutoLogin") != "ON")
 		{
 			PlayerPrefs.SetString("AutoLogin", "ON");
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition("bb", PlayerPrefs.GetString("AutoLogin")));
+			UnityEngine.Debug.Log("bb" + PlayerPrefs.GetString("AutoLogin"));
 		}
 		if (!Autologin.isOn && PlayerPrefs.GetString("AutoLogin") != "OFF")
 		{
@@ -182,7 +181,7 @@ public class Mysql : MonoBehaviour
 			CheckCon = 1;
 		}
 		string ff = myExtIP.Trim();
-		hs_post = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://wf.game-server.example/index.php/?nickname=", WWW.EscapeURL(NickName)), "&email="), WWW.EscapeURL(Email)), "&password="), WWW.EscapeURL(Password)), "&country="), WWW.EscapeURL(ff)));
+		hs_post = new WWW("http://wf.game-server.example/index.php/?nickname=" + WWW.EscapeURL(NickName) + "&email=" + WWW.EscapeURL(Email) + "&password=" + WWW.EscapeURL(Password) + "&country=" + WWW.EscapeURL(ff));
 		UnityEngine.Debug.Log(hs_post.uploadProgress);
 		ServerMessage = "Plaese Wait ... Sending Your Informatin!";
 		OutPutField.color = new Color(255/255f, 102/255f, 0f);
@@ -196,17 +195,17 @@ public class Mysql : MonoBehaviour
 		email = EmailField.text.Trim();
 		password = PasswordField.text.Trim();
 		myversion = "2.1.0";
-		loginP = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://wf.game-server.example/login.php?email=", WWW.EscapeURL(email)), "&password="), WWW.EscapeURL(password)), "&checkversion="), myversion), "&secureid=SECURE_ID_PLACEHOLDER"));
+		loginP = new WWW("http://wf.game-server.example/login.php?email=" + WWW.EscapeURL(email) + "&password=" + WWW.EscapeURL(password) + "&checkversion=" + myversion + "&secureid=SECURE_ID_PLACEHOLDER");
 		yield return loginP;
 		ServerMessage = loginP.text;
 		OutPutField.color = new Color(255f, 0f, 0f);
 		if (loginP.text.Contains("TrueLogin"))
 		{
 			strArr = loginP.text.Split(","[0]);
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(strArr[8], PlayerPrefs.GetString("accountid")));
+			UnityEngine.Debug.Log(strArr[8] + PlayerPrefs.GetString("accountid"));
 			ServerMessage = "Loading please wait ...";
 			OutPutField.color = new Color(0f, 255f, 0f);
-			RemMe(email, password, (string)RuntimeServices.Coerce(strArr[0], typeof(string)), (string)RuntimeServices.Coerce(strArr[1], typeof(string)), (string)RuntimeServices.Coerce(strArr[2], typeof(string)), (string)RuntimeServices.Coerce(strArr[3], typeof(string)), (string)RuntimeServices.Coerce(strArr[4], typeof(string)), (string)RuntimeServices.Coerce(strArr[5], typeof(string)), (string)RuntimeServices.Coerce(strArr[6], typeof(string)), (string)RuntimeServices.Coerce(strArr[7], typeof(string)), (string)RuntimeServices.Coerce(strArr[8], typeof(string)), (string)RuntimeServices.Coerce(strArr[9], typeof(string)));
+			RemMe(email, password, strArr[0], strArr[1], strArr[2], strArr[3], strArr[4], strArr[5], strArr[6], strArr[7], strArr[8], strArr[9]);
 		}
 	}
 
@@ -217,24 +216,24 @@ public class Mysql : MonoBehaviour
 		OutPutField.color = new Color(255/255f, 102/255f, 0f);
 	}
 
-	public void RemMe(object emaila, object passworda, object accid, object money, object country, object nickname, object score_kill, object games_won, object score_death, object game_lost, object answer_correct, object isBanned)
+	public void RemMe(string emaila, string passworda, string accid, string money, string country, string nickname, string score_kill, string games_won, string score_death, string game_lost, string answer_correct, string isBanned)
 	{
 		ServerMessage = "Update information account....";
-		PlayerPrefs.SetString("Email", RuntimeServices.Coerce(emaila, typeof(string)) as string);
+		PlayerPrefs.SetString("Email", emaila);
 		PlayerPrefs.SetString("AccPass", RememberEmail.isOn ? password : string.Empty);
-		PlayerPrefs.SetString("accountid", RuntimeServices.Coerce(accid, typeof(string)) as string);
-		PlayerPrefs.SetString("nickname", RuntimeServices.Coerce(nickname, typeof(string)) as string);
-		PlayerPrefs.SetString("country", RuntimeServices.Coerce(country, typeof(string)) as string);
-		PlayerPrefs.SetString("score_kill", RuntimeServices.Coerce(score_kill, typeof(string)) as string);
-		PlayerPrefs.SetString("score_death", RuntimeServices.Coerce(score_death, typeof(string)) as string);
-		PlayerPrefs.SetString("AllKills", RuntimeServices.Coerce(score_kill, typeof(string)) as string);
-		PlayerPrefs.SetString("AllDeath", RuntimeServices.Coerce(score_death, typeof(string)) as string);
-		PlayerPrefs.SetString("games_won", RuntimeServices.Coerce(games_won, typeof(string)) as string);
-		PlayerPrefs.SetString("game_lost", RuntimeServices.Coerce(game_lost, typeof(string)) as string);
-		PlayerPrefs.SetString("answer_correct", RuntimeServices.Coerce(answer_correct, typeof(string)) as string);
-		PlayerPrefs.SetString("money", RuntimeServices.Coerce(money, typeof(string)) as string);
-		PlayerPrefs.SetString("isBanned", RuntimeServices.Coerce(isBanned, typeof(string)) as string);
-		if (RuntimeServices.EqualityOperator(isBanned, "0"))
+		PlayerPrefs.SetString("accountid", accid);
+		PlayerPrefs.SetString("nickname", nickname);
+		PlayerPrefs.SetString("country", country);
+		PlayerPrefs.SetString("score_kill", score_kill);
+		PlayerPrefs.SetString("score_death", score_death);
+		PlayerPrefs.SetString("AllKills", score_kill);
+		PlayerPrefs.SetString("AllDeath", score_death);
+		PlayerPrefs.SetString("games_won", games_won);
+		PlayerPrefs.SetString("game_lost", game_lost);
+		PlayerPrefs.SetString("answer_correct", answer_correct);
+		PlayerPrefs.SetString("money", money);
+		PlayerPrefs.SetString("isBanned", isBanned);
+		if (isBanned == "0")
 		{
 			Application.LoadLevel(2);
 			return;

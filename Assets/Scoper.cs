@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
 
 [Serializable]
 public class Scoper : Photon.MonoBehaviour
@@ -39,7 +37,7 @@ public class Scoper : Photon.MonoBehaviour
 			return;
 		if (enableAim && isSniper)
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Screen.width), ", "), Screen.height));
+			Debug.Log(Screen.width + ", " + Screen.height);
 			Rect screenPos = new Rect(0, 0, Screen.width, Screen.height);
 			Rect smallPos = new Rect(0, 0, 350, 350);
 			screenPos.x = (Screen.width - screenPos.width) / 2;

@@ -1,9 +1,8 @@
-// Stand-ins of Unity Ads (an ad service: plain stand-in), Boo's runtime services, UnityScript's
-// Array, and Unity's WWW, which really fetches its URL through the HTTP proxy that WWW_PROXY names.
+// Stand-ins of Unity Ads (an ad service: plain stand-in), UnityScript's Array, and Unity's WWW,
+// which really fetches its URL through the HTTP proxy that WWW_PROXY names.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Net;
 using System.Net.Http;
 using UnityEngine;
@@ -36,24 +35,6 @@ namespace UnityEngine.Advertisements
 	}
 }
 
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(object a, object b)
-		{
-			return Convert.ToString(a, CultureInfo.InvariantCulture) + Convert.ToString(b, CultureInfo.InvariantCulture);
-		}
-
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-		}
-
-		public static bool EqualityOperator(object a, object b) { return Equals(a, b); }
-	}
-}
-
 namespace UnityScript.Lang
 {
 	public class Array : IEnumerable
@@ -68,11 +49,6 @@ namespace UnityScript.Lang
 		public int length { get { return items.Count; } }
 		public void RemoveAt(int index) { items.RemoveAt(index); }
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) { return a.Length; }
 	}
 }
 
