@@ -30,9 +30,9 @@ public class Ads : MonoBehaviour {
 	public bool adsShow () 
 	{
 		if (Advertisement.isReady ()) {
-			ShowOptions oip = new ShowOptions();
-			oip.pause = true;
-			oip.resultCallback =  delegate (ShowResult result) {
+			ShowOptions options = new ShowOptions();
+			options.pause = true;
+			options.resultCallback =  delegate (ShowResult result) {
 				switch (result) 
 				{
 			
@@ -51,7 +51,7 @@ public class Ads : MonoBehaviour {
 					break;
 				}
 			};
-			Advertisement.Show (null, oip) ;
+			Advertisement.Show (null, options) ;
 			// True means showing started; the outcome arrives later in the callback.
 			return true;
 		}

@@ -12,7 +12,7 @@ public class BreathSystem : Photon.MonoBehaviour {
 
     void Update() {
         if (GetComponent<PhotonView>().isMine) {
-            if (!BreathBar) BreathBar = (Slider)GameObject.Find("BreathSlider").GetComponent(typeof(Slider));
+            if (!BreathBar) BreathBar = GameObject.Find("BreathSlider").GetComponent<Slider>();
             if (Input.GetKey(KeyCode.LeftAlt) && BreathCap > 0) {
                 BreathCap += (-3) * Time.deltaTime;
                 BreathBar.value = BreathCap;

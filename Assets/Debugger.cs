@@ -1,16 +1,15 @@
 using UnityEngine;
 using System;
 using System.IO;
-using System.Timers;
 
 [System.Serializable]
 public class Debugger : MonoBehaviour {
 
     public static void Log(string debugMsg) {
-        string dirPath = Application.dataPath + "/debugLog.txt";
-        StreamWriter sW = new StreamWriter(dirPath, true);
-        sW.WriteLine(debugMsg + "\n");
-        sW.Close();
+        string filePath = Application.dataPath + "/debugLog.txt";
+        StreamWriter writer = new StreamWriter(filePath, true);
+        writer.WriteLine(debugMsg + "\n");
+        writer.Close();
     }
     void Main() {
     }

@@ -8,7 +8,7 @@ public class FPSHandler : Photon.MonoBehaviour {
 
     void Update() {
 
-        if (((PhotonView)GetComponent(typeof(PhotonView))).isMine) gameObject.SetActive(false);
+        if (GetComponent<PhotonView>().isMine) gameObject.SetActive(false);
         else gameObject.SetActive(true);
 
     }

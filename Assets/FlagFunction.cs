@@ -26,7 +26,7 @@ public class FlagFunction : Photon.MonoBehaviour {
 
     IEnumerator CheckScoreUptoDate() {
         while (true) {
-            if (PhotonNetwork.isMasterClient) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
+            if (PhotonNetwork.isMasterClient) GetComponent<PhotonView>().RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
             yield return new WaitForSeconds(1.5f);
         }
     }
@@ -35,7 +35,7 @@ public class FlagFunction : Photon.MonoBehaviour {
         StartCoroutine(CheckScoreUptoDate());
         rend = GetComponent<Renderer>();
         rend.enabled = true;
-        CaptureProgress = (Slider)GameObject.Find("CaptureProgress").GetComponent(typeof(Slider));
+        CaptureProgress = GameObject.Find("CaptureProgress").GetComponent<Slider>();
         CurrentFlagConqueror = rend.sharedMaterial;
     }
 
@@ -43,7 +43,6 @@ public class FlagFunction : Photon.MonoBehaviour {
     }
 
     void OnTriggerStay(Collider other) {
-        bool trigger = true;
         if (PhotonNetwork.isMasterClient) {
             Debug.Log("Iam Master");
             if (other.CompareTag("BlueTeam")) isTeamBlueInCol = true;
@@ -74,13 +73,13 @@ public class FlagFunction : Photon.MonoBehaviour {
                 CaptureTime = Time.time + CaptureTimeHolder;
             }
 
-            if (isTeamBlueInCol && !(Time.time <= CaptureTime) && BlueCanCapture && !RedCanCapture) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("OnTeamConquerBlue", PhotonTargets.AllBuffered);
-            if (isTeamRedInCol && !(Time.time <= CaptureTime) && RedCanCapture && !BlueCanCapture) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("OnTeamConquerRed", PhotonTargets.AllBuffered);
+            if (isTeamBlueInCol && !(Time.time <= CaptureTime) && BlueCanCapture && !RedCanCapture) GetComponent<PhotonView>().RPC("OnTeamConquerBlue", PhotonTargets.AllBuffered);
+            if (isTeamRedInCol && !(Time.time <= CaptureTime) && RedCanCapture && !BlueCanCapture) GetComponent<PhotonView>().RPC("OnTeamConquerRed", PhotonTargets.AllBuffered);
             if (BlueCanCapture || RedCanCapture) {
                 TimeLeft = CaptureTime - Time.time;
                 TimeLeft100 = 100 - (TimeLeft * 100) / 60;
 
-                if (truecaller == trigger) {
+                if (truecaller) {
                     StartCoroutine(UpDateModBar());
                     truecaller = false;
                 }
@@ -91,16 +90,15 @@ public class FlagFunction : Photon.MonoBehaviour {
     void OnJoinedRoom() {
         if (PhotonNetwork.isMasterClient) {
             Debug.Log("GETIT");
-            (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
+            GetComponent<PhotonView>().RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
         }
     }
 
     IEnumerator UpDateModBar() {
-        bool trigger = true;
         while (true) {
             yield return new WaitForSeconds(1.5f);
 
-            if (TimeLeft100 <= 100 && truecaller2 == trigger) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("GameModbar", PhotonTargets.AllBuffered, TimeLeft100);
+            if (TimeLeft100 <= 100 && truecaller2) GetComponent<PhotonView>().RPC("GameModbar", PhotonTargets.AllBuffered, TimeLeft100);
             else {
                 break;
             }

@@ -36,12 +36,11 @@ public class FlagFunction2 : Photon.MonoBehaviour {
 
     IEnumerator CheckScoreUptoDate() {
         while (true) {
-            if (PhotonNetwork.isMasterClient) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
+            if (PhotonNetwork.isMasterClient) GetComponent<PhotonView>().RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
             yield return new WaitForSeconds(1.5f);
         }
     }
     void OnTriggerStay(Collider other) {
-        bool trigger = true;
         if (PhotonNetwork.isMasterClient) {
             Debug.Log("Iam Master");
             if (other.CompareTag("BlueTeam")) isTeamBlueInCol = true;
@@ -74,13 +73,13 @@ public class FlagFunction2 : Photon.MonoBehaviour {
                 CaptureTime = Time.time + CaptureTimeHolder;
             }
 
-            if (isTeamBlueInCol && !(Time.time <= CaptureTime) && BlueCanCapture && !RedCanCapture) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("OnTeamConquerBlue", PhotonTargets.AllBuffered);
-            if (isTeamRedInCol && !(Time.time <= CaptureTime) && RedCanCapture && !BlueCanCapture) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("OnTeamConquerRed", PhotonTargets.AllBuffered);
+            if (isTeamBlueInCol && !(Time.time <= CaptureTime) && BlueCanCapture && !RedCanCapture) GetComponent<PhotonView>().RPC("OnTeamConquerBlue", PhotonTargets.AllBuffered);
+            if (isTeamRedInCol && !(Time.time <= CaptureTime) && RedCanCapture && !BlueCanCapture) GetComponent<PhotonView>().RPC("OnTeamConquerRed", PhotonTargets.AllBuffered);
             if (BlueCanCapture || RedCanCapture) {
                 TimeLeft = CaptureTime - Time.time;
                 TimeLeft100 = 100 - (TimeLeft * 100) / 60;
 
-                if (truecaller == trigger) {
+                if (truecaller) {
                     StartCoroutine(UpDateModBar());
                     truecaller = false;
                 }
@@ -89,11 +88,10 @@ public class FlagFunction2 : Photon.MonoBehaviour {
     }
 
     IEnumerator UpDateModBar() {
-        bool trigger = true;
         while (true) {
             yield return new WaitForSeconds(1.5f);
 
-            if (TimeLeft100 <= 100 && truecaller2 == trigger) (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("GameModbar", PhotonTargets.AllBuffered, TimeLeft100);
+            if (TimeLeft100 <= 100 && truecaller2) GetComponent<PhotonView>().RPC("GameModbar", PhotonTargets.AllBuffered, TimeLeft100);
             else {
                 break;
             }
@@ -125,7 +123,7 @@ public class FlagFunction2 : Photon.MonoBehaviour {
     void OnJoinedRoom() {
         if (PhotonNetwork.isMasterClient) {
             Debug.Log("GETIT");
-            (((PhotonView)GetComponent(typeof(PhotonView)))).RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
+            GetComponent<PhotonView>().RPC("checkwin", PhotonTargets.AllBuffered, ConqueredTeam);
         }
 
     }

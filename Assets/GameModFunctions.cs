@@ -50,15 +50,15 @@ public class GameModFunctions : Photon.MonoBehaviour
 	{
 		if (PhotonNetwork.isMasterClient)
 		{
-			if (!(bool)TheFlag)
+			if (!TheFlag)
 				TheFlag = GameObject.Find("Flag").transform;
-			if (!(bool)TheFlag2)
+			if (!TheFlag2)
 				TheFlag2 = GameObject.Find("Flag2").transform;
-			if (!(bool)TheFlag3)
+			if (!TheFlag3)
 				TheFlag3 = GameObject.Find("Flag3").transform;
-			FlagFunction TheFlag1 = (FlagFunction)((Component)TheFlag).GetComponent(typeof(FlagFunction));
-			FlagFunction2 TheFlag4 = (FlagFunction2)((Component)TheFlag2).GetComponent(typeof(FlagFunction2));
-			FlagFunction3 TheFlag5 = (FlagFunction3)((Component)TheFlag3).GetComponent(typeof(FlagFunction3));
+			FlagFunction flag1 = TheFlag.GetComponent<FlagFunction>();
+			FlagFunction2 flag2 = TheFlag2.GetComponent<FlagFunction2>();
+			FlagFunction3 flag3 = TheFlag3.GetComponent<FlagFunction3>();
 
 			if (!DidResetTimer)
 			{
@@ -70,13 +70,13 @@ public class GameModFunctions : Photon.MonoBehaviour
 
 			if (Time.time > CollectPointsTimer && !DidCollectScore)
 			{
-				if (TheFlag1.ConqueredTeam == "Blue" || TheFlag4.ConqueredTeam == "Blue" || TheFlag5.ConqueredTeam == "Blue")
+				if (flag1.ConqueredTeam == "Blue" || flag2.ConqueredTeam == "Blue" || flag3.ConqueredTeam == "Blue")
 					RefreshBlueScore();
-				if (TheFlag1.ConqueredTeam == "Red" || TheFlag4.ConqueredTeam == "Red" || TheFlag5.ConqueredTeam == "Red")
+				if (flag1.ConqueredTeam == "Red" || flag2.ConqueredTeam == "Red" || flag3.ConqueredTeam == "Red")
 					RefreshRedScore();
 			}
 
-			if (Time.time > CollectPointsTimer && TheFlag1.ConqueredTeam == "None" && !DidCollectScore)
+			if (Time.time > CollectPointsTimer && flag1.ConqueredTeam == "None" && !DidCollectScore)
 			{
 				DidCollectScore = true;
 				DidResetTimer = false;
@@ -136,45 +136,45 @@ public class GameModFunctions : Photon.MonoBehaviour
 	{
 		if (PhotonNetwork.isMasterClient)
 		{
-			if (!(bool)TheFlag)
+			if (!TheFlag)
 				TheFlag = GameObject.Find("Flag").transform;
-			if (!(bool)TheFlag2)
+			if (!TheFlag2)
 				TheFlag2 = GameObject.Find("Flag2").transform;
-			if (!(bool)TheFlag3)
+			if (!TheFlag3)
 				TheFlag3 = GameObject.Find("Flag3").transform;
-			FlagFunction TheFlag1 = (FlagFunction)((Component)TheFlag).GetComponent(typeof(FlagFunction));
-			FlagFunction2 TheFlag4 = (FlagFunction2)((Component)TheFlag2).GetComponent(typeof(FlagFunction2));
-			FlagFunction3 TheFlag5 = (FlagFunction3)((Component)TheFlag3).GetComponent(typeof(FlagFunction3));
+			FlagFunction flag1 = TheFlag.GetComponent<FlagFunction>();
+			FlagFunction2 flag2 = TheFlag2.GetComponent<FlagFunction2>();
+			FlagFunction3 flag3 = TheFlag3.GetComponent<FlagFunction3>();
 
-			if (TheFlag4.ConqueredTeam == "Blue")
+			if (flag2.ConqueredTeam == "Blue")
 			{
-				if (TheFlag5.ConqueredTeam == "Blue")
+				if (flag3.ConqueredTeam == "Blue")
 					ScoreMultiBlue = 4;
 				else
 					ScoreMultiBlue = 1;
 			}
 
-			if (TheFlag4.ConqueredTeam == "Red")
+			if (flag2.ConqueredTeam == "Red")
 			{
-				if (TheFlag5.ConqueredTeam == "Red")
+				if (flag3.ConqueredTeam == "Red")
 					ScoreMultiRed = 4;
 				else
 					ScoreMultiRed = 1;
 			}
 
-			if (TheFlag5.ConqueredTeam == "Blue" && TheFlag4.ConqueredTeam == "Blue")
+			if (flag3.ConqueredTeam == "Blue" && flag2.ConqueredTeam == "Blue")
 				ScoreMultiBlue = 4;
-			else if (TheFlag5.ConqueredTeam == "Blue")
+			else if (flag3.ConqueredTeam == "Blue")
 				ScoreMultiBlue = 3;
 
-			if (TheFlag5.ConqueredTeam == "Red" && TheFlag4.ConqueredTeam == "Red")
+			if (flag3.ConqueredTeam == "Red" && flag2.ConqueredTeam == "Red")
 				ScoreMultiRed = 4;
-			else if (TheFlag5.ConqueredTeam == "Red")
+			else if (flag3.ConqueredTeam == "Red")
 				ScoreMultiRed = 3;
 
-			if (TheFlag5.ConqueredTeam != "Blue" && TheFlag4.ConqueredTeam != "Blue")
+			if (flag3.ConqueredTeam != "Blue" && flag2.ConqueredTeam != "Blue")
 				ScoreMultiBlue = 0;
-			if (TheFlag5.ConqueredTeam != "Red" && TheFlag4.ConqueredTeam != "Red")
+			if (flag3.ConqueredTeam != "Red" && flag2.ConqueredTeam != "Red")
 				ScoreMultiRed = 0;
 		}
 	}
@@ -199,7 +199,7 @@ public class GameModFunctions : Photon.MonoBehaviour
 		if (PhotonNetwork.isMasterClient)
 		{
 			TheFlag = GameObject.Find("Flag").transform;
-			FlagFunction TheFlag1 = (FlagFunction)((Component)TheFlag).GetComponent(typeof(FlagFunction));
+			FlagFunction flag1 = TheFlag.GetComponent<FlagFunction>();
 
 			if (TeamBlueScore >= 499)
 			{
@@ -208,9 +208,9 @@ public class GameModFunctions : Photon.MonoBehaviour
 			}
 			else
 			{
-				if (TheFlag1.ConqueredTeam == "Blue")
+				if (flag1.ConqueredTeam == "Blue")
 					TeamBlueScore += 1 * (ScoreMultiBlue + 1);
-				if (TheFlag1.ConqueredTeam != "Blue")
+				if (flag1.ConqueredTeam != "Blue")
 					TeamBlueScore += ScoreMultiBlue;
 				DidResetTimer = false;
 				DidCollectScore = true;
@@ -226,7 +226,7 @@ public class GameModFunctions : Photon.MonoBehaviour
 		if (PhotonNetwork.isMasterClient)
 		{
 			TheFlag = GameObject.Find("Flag").transform;
-			FlagFunction TheFlag1 = (FlagFunction)((Component)TheFlag).GetComponent(typeof(FlagFunction));
+			FlagFunction flag1 = TheFlag.GetComponent<FlagFunction>();
 
 			if (TeamRedScore >= 499)
 			{
@@ -235,9 +235,9 @@ public class GameModFunctions : Photon.MonoBehaviour
 			}
 			else
 			{
-				if (TheFlag1.ConqueredTeam == "Red")
+				if (flag1.ConqueredTeam == "Red")
 					TeamRedScore += 1 * (ScoreMultiRed + 1);
-				if (TheFlag1.ConqueredTeam != "Red")
+				if (flag1.ConqueredTeam != "Red")
 					TeamRedScore += ScoreMultiRed;
 				DidCollectScore = true;
 				DidResetTimer = false;
@@ -281,12 +281,5 @@ public class GameModFunctions : Photon.MonoBehaviour
 	public virtual void FadeToBlack ()
 	{
 		TheFader.GetComponent<GUITexture>().color = Color.Lerp(TheFader.GetComponent<GUITexture>().color, Color.black, fadeSpeed * Time.deltaTime);
-	}
-
-	public GameModFunctions() {
-		ScoreMultiBlue = 1;
-		ScoreMultiRed = 2;
-		fadeSpeed = 1.5f;
-		sceneStarting = true;
 	}
 }

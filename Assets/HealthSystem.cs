@@ -12,17 +12,15 @@ public class HealthSystem : MonoBehaviour
 	public virtual void Start ()
 	{
 		HealthValue = 100;
-		HealthBarS = (Slider)GameObject.Find("HealthSlider").GetComponent(typeof(Slider));
+		HealthBarS = GameObject.Find("HealthSlider").GetComponent<Slider>();
 	}
 
 	public virtual void OnTriggerEnter (Collider other)
 	{
 		if (other.gameObject.tag == "Bullet")
 		{
-			int Alea;
-			Alea = 0;
-			Alea = UnityEngine.Random.Range(0, BulletDamages.Length);
-			HealthValue -= BulletDamages[Alea];
+			int damageIndex = UnityEngine.Random.Range(0, BulletDamages.Length);
+			HealthValue -= BulletDamages[damageIndex];
 			HealthBarS.value = HealthValue;
 		}
 

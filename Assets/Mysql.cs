@@ -180,8 +180,8 @@ public class Mysql : MonoBehaviour
 			yield return StartCoroutine(CheckIP());
 			CheckCon = 1;
 		}
-		string ff = myExtIP.Trim();
-		hs_post = new WWW("http://wf.game-server.example/index.php/?nickname=" + WWW.EscapeURL(NickName) + "&email=" + WWW.EscapeURL(Email) + "&password=" + WWW.EscapeURL(Password) + "&country=" + WWW.EscapeURL(ff));
+		string countryCode = myExtIP.Trim();
+		hs_post = new WWW("http://wf.game-server.example/index.php/?nickname=" + WWW.EscapeURL(NickName) + "&email=" + WWW.EscapeURL(Email) + "&password=" + WWW.EscapeURL(Password) + "&country=" + WWW.EscapeURL(countryCode));
 		UnityEngine.Debug.Log(hs_post.uploadProgress);
 		ServerMessage = "Plaese Wait ... Sending Your Informatin!";
 		OutPutField.color = new Color(255/255f, 102/255f, 0f);
@@ -201,7 +201,7 @@ public class Mysql : MonoBehaviour
 		OutPutField.color = new Color(255f, 0f, 0f);
 		if (loginP.text.Contains("TrueLogin"))
 		{
-			strArr = loginP.text.Split(","[0]);
+			strArr = loginP.text.Split(',');
 			UnityEngine.Debug.Log(strArr[8] + PlayerPrefs.GetString("accountid"));
 			ServerMessage = "Loading please wait ...";
 			OutPutField.color = new Color(0f, 255f, 0f);

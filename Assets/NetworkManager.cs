@@ -60,7 +60,7 @@ public class NetworkManager : Photon.MonoBehaviour
 	public virtual void UpdateLocalState () {
 		for (var i=0; i<Countery.Length; i++) 
 		{
-			if(Countery[i].name.Contains(PlayerPrefs.GetString("country").ToLower().ToString().Trim()))
+			if(Countery[i].name.Contains(PlayerPrefs.GetString("country").ToLower().Trim()))
 				mycoun.sprite = Countery[i];
 		}
 		PlayerStuts[4].text = PlayerPrefs.GetString("nickname");
@@ -86,18 +86,18 @@ public class NetworkManager : Photon.MonoBehaviour
 				Canv.SetActive(false);
 			    hs_post = new WWW("http://scores.example/getscores.php?gets=1");
 			    yield return hs_post;
-			    strArr = hs_post.text.Split(","[0]);
+			    strArr = hs_post.text.Split(',');
 
 			    for (var i=0; i<Countery.Length; i++) {
-					if(Countery[i].name.Contains(strArr[1].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[1].ToLower().Trim()))
 						counone.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[13].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[13].ToLower().Trim()))
 						counhtree.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[19].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[19].ToLower().Trim()))
 						counfour.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[25].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[25].ToLower().Trim()))
 						counfive.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[7].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[7].ToLower().Trim()))
 						countwo.sprite = Countery[i];
 				}
 
@@ -190,10 +190,10 @@ public class NetworkManager : Photon.MonoBehaviour
     	}
     	else
     	{
-		    NextNumT = ++NextNumT;
+		    NextNumT++;
 		    hs_post = new WWW("http://scores.example/getscores.php?gets="+ NextNumT);
 		    yield return hs_post;
-		    strArr = hs_post.text.Split(","[0]);
+		    strArr = hs_post.text.Split(',');
 		    if(strArr.Length > 1)
 		    {
 		    	counone.sprite = Countery[120];
@@ -204,18 +204,18 @@ public class NetworkManager : Photon.MonoBehaviour
 
 				for (var i=0; i<Countery.Length; i++) {
 					Debug.Log(Countery[i].name+":"+strArr[1].ToLower());
-					if(Countery[i].name.Contains(strArr[1].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[1].ToLower().Trim()))
 						counone.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[13].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[13].ToLower().Trim()))
 						counhtree.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[19].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[19].ToLower().Trim()))
 						counfour.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[25].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[25].ToLower().Trim()))
 						counfive.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[7].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[7].ToLower().Trim()))
 						countwo.sprite = Countery[i];
 				}
-				rankingnum = ++rankingnum;
+				rankingnum++;
 				numone.text = ((rankingnum*5)-4).ToString();
 				numtwo.text = ((rankingnum*5)-3).ToString();
 				numthree.text = ((rankingnum*5)-2).ToString();
@@ -248,19 +248,19 @@ public class NetworkManager : Photon.MonoBehaviour
 				Lostfive.text = strArr[29];
 		    }
 		    else{
-		    	NextNumT = --NextNumT;
+		    	NextNumT--;
 		    }
 		}
 	}
     public virtual IEnumerator PrevT()
     {
 
-		    NextNumT = --NextNumT;
+		    NextNumT--;
 		    if(NextNumT > 0)
 		   	{
 			    hs_post = new WWW("http://scores.example/getscores.php?gets="+ NextNumT);
 			    yield return hs_post;
-			    strArr = hs_post.text.Split(","[0]);
+			    strArr = hs_post.text.Split(',');
 
 		    	counone.sprite = Countery[120];
 		    	counhtree.sprite = Countery[120];
@@ -270,18 +270,18 @@ public class NetworkManager : Photon.MonoBehaviour
 
 				for (var i=0; i<Countery.Length; i++) {
 					Debug.Log(Countery[i].name+":"+strArr[1].ToLower());
-					if(Countery[i].name.Contains(strArr[1].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[1].ToLower().Trim()))
 						counone.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[13].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[13].ToLower().Trim()))
 						counhtree.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[19].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[19].ToLower().Trim()))
 						counfour.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[25].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[25].ToLower().Trim()))
 						counfive.sprite = Countery[i];
-					if(Countery[i].name.Contains(strArr[7].ToLower().ToString().Trim()))
+					if(Countery[i].name.Contains(strArr[7].ToLower().Trim()))
 						countwo.sprite = Countery[i];
 				}
-				if(rankingnum > 1) rankingnum = --rankingnum; else if(rankingnum < 1) rankingnum = 1;
+				if(rankingnum > 1) rankingnum--; else if(rankingnum < 1) rankingnum = 1;
 				numone.text = ((rankingnum*5)-4).ToString();
 				numtwo.text = ((rankingnum*5)-3).ToString();
 				numthree.text = ((rankingnum*5)-2).ToString();

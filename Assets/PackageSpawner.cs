@@ -20,8 +20,7 @@ public class PackageSpawner : Photon.MonoBehaviour {
     void Update() {
         if (PhotonNetwork.isMasterClient) {
 
-            int RandomSpawn;
-            RandomSpawn = Random.Range(0, SpawnPoints.Length);
+            int RandomSpawn = Random.Range(0, SpawnPoints.Length);
             SpawnPos = SpawnPoints[RandomSpawn].position;
 
             Collider[] hit = Physics.OverlapSphere(SpawnPos, 0.5f);
@@ -33,7 +32,7 @@ public class PackageSpawner : Photon.MonoBehaviour {
                 PackagesInScene++;
                 Timer = (int)(Time.time + 5);
                 PrevPackages = PackagesInScene;
-                PhotonNetwork.Instantiate(BulletPackage.name, new Vector3(SpawnPos.x, SpawnPos.y, SpawnPos.z), Quaternion.identity, 0);
+                PhotonNetwork.Instantiate(BulletPackage.name, SpawnPos, Quaternion.identity, 0);
             }
             if (PrevPackages != PackagesInScene) {
                 NewSpawnsNum = PackagesInScene - PrevPackages;
@@ -49,8 +48,7 @@ public class PackageSpawner : Photon.MonoBehaviour {
     }
 
     public void outputmsgz() {
-        OutPut ElPutputHandler;
-        ElPutputHandler = (OutPut)GameObject.Find("OutPut_Handler").GetComponent(typeof(OutPut));
+        OutPut outputHandler = GameObject.Find("OutPut_Handler").GetComponent<OutPut>();
 
     }
 }

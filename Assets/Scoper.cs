@@ -19,7 +19,7 @@ public class Scoper : Photon.MonoBehaviour
 	{
 		if (GetComponent<PhotonView>().isMine)
 		{
-			if (!(bool)ScopeCanv)
+			if (!ScopeCanv)
 			{
 				ScopeCanv = GameObject.Find("ScopeDraw");
 				if (gameObject.tag == "isSniper")
@@ -39,12 +39,9 @@ public class Scoper : Photon.MonoBehaviour
 		{
 			Debug.Log(Screen.width + ", " + Screen.height);
 			Rect screenPos = new Rect(0, 0, Screen.width, Screen.height);
-			Rect smallPos = new Rect(0, 0, 350, 350);
 			screenPos.x = (Screen.width - screenPos.width) / 2;
 			screenPos.y = (Screen.height - screenPos.height) / 2;
 			scopeCam.enabled = true;
-			smallPos.x = (Screen.width - smallPos.width) / 2;
-			smallPos.y = (Screen.height - smallPos.height) / 2;
 			ScopeCanv.SetActive(true);
 			scopeCam.pixelRect = screenPos;
 		}

@@ -198,7 +198,6 @@ public class FlagQuestions : Photon.MonoBehaviour {
 		// candidates have identical text, either button counts as correct.
 		if (AnsweredText == chosenanswer) {
 			TheFlag = GameObject.Find("Flag").transform;
-			FlagFunction flag =  TheFlag.GetComponent<FlagFunction>();
 			// AllBuffered runs this on every client, including this one. Players who join later
 			// also replay it.
 			this.GetComponent<PhotonView>().RPC ("DidEasyCorrect", PhotonTargets.AllBuffered);
@@ -423,7 +422,6 @@ public class FlagQuestions2 : Photon.MonoBehaviour {
 			// A GameObject named "Flag2" with a FlagFunction2 component must exist, or this lookup
 			// fails.
 			TheFlag = GameObject.Find("Flag2").transform;
-			FlagFunction2 flag =  TheFlag.GetComponent<FlagFunction2>();
 			this.GetComponent<PhotonView>().RPC ("DidEasyCorrect", PhotonTargets.AllBuffered);
 			CloseWindow();
 		} else {
@@ -641,7 +639,6 @@ public class FlagQuestions3 : Photon.MonoBehaviour {
 		
 		if (AnsweredText == chosenanswer) {
 			TheFlag = GameObject.Find("Flag3").transform;
-			FlagFunction3 flag =  TheFlag.GetComponent<FlagFunction3>();
 			this.GetComponent<PhotonView>().RPC ("DidEasyCorrect", PhotonTargets.AllBuffered);
 			CloseWindow();
 		} else {

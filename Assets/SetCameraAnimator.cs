@@ -10,7 +10,7 @@ public class SetCameraAnimator : Photon.MonoBehaviour {
     void Start() {
         if (GetComponent<PhotonView>().isMine) {
             setanim = GameObject.Find("Scope");
-            theZoomC = (ZoomC)setanim.GetComponent(typeof(ZoomC));
+            theZoomC = setanim.GetComponent<ZoomC>();
             theZoomC.animation2 = myAnimator;
         }
     }

@@ -15,18 +15,18 @@ public class SetConqSign : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		FlagFunction Flag1 = (FlagFunction)((Component)TheFlag).GetComponent(typeof(FlagFunction));
+		FlagFunction Flag1 = TheFlag.GetComponent<FlagFunction>();
 		if (Flag1.ConqueredTeam == "Blue")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[2];
+			GetComponent<Image>().sprite = FlagIcons[2];
 		}
 		if (Flag1.ConqueredTeam == "Red")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[0];
+			GetComponent<Image>().sprite = FlagIcons[0];
 		}
 		if (Flag1.ConqueredTeam == "None")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[1];
+			GetComponent<Image>().sprite = FlagIcons[1];
 		}
 	}
 }

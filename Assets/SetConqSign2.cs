@@ -15,18 +15,18 @@ public class SetConqSign2 : MonoBehaviour
 	public virtual void Update ()
 	{
 		TheFlag = GameObject.Find("Flag2").transform;
-		FlagFunction2 Flag1 = (FlagFunction2)((Component)TheFlag).GetComponent(typeof(FlagFunction2));
-		if (Flag1.ConqueredTeam == "Blue")
+		FlagFunction2 Flag2 = TheFlag.GetComponent<FlagFunction2>();
+		if (Flag2.ConqueredTeam == "Blue")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[2];
+			GetComponent<Image>().sprite = FlagIcons[2];
 		}
-		if (Flag1.ConqueredTeam == "Red")
+		if (Flag2.ConqueredTeam == "Red")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[0];
+			GetComponent<Image>().sprite = FlagIcons[0];
 		}
-		if (Flag1.ConqueredTeam == "None")
+		if (Flag2.ConqueredTeam == "None")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[1];
+			GetComponent<Image>().sprite = FlagIcons[1];
 		}
 	}
 }

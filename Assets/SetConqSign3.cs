@@ -16,18 +16,18 @@ public class SetConqSign3 : MonoBehaviour
 	public virtual void Update ()
 	{
 		TheFlag = GameObject.Find("Flag3").transform;
-		FlagFunction3 Flag1 = (FlagFunction3)((Component)TheFlag).GetComponent(typeof(FlagFunction3));
-		if (Flag1.ConqueredTeam == "Blue")
+		FlagFunction3 Flag3 = TheFlag.GetComponent<FlagFunction3>();
+		if (Flag3.ConqueredTeam == "Blue")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[2];
+			GetComponent<Image>().sprite = FlagIcons[2];
 		}
-		if (Flag1.ConqueredTeam == "Red")
+		if (Flag3.ConqueredTeam == "Red")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[0];
+			GetComponent<Image>().sprite = FlagIcons[0];
 		}
-		if (Flag1.ConqueredTeam == "None")
+		if (Flag3.ConqueredTeam == "None")
 		{
-			((Image)GetComponent(typeof(Image))).sprite = FlagIcons[1];
+			GetComponent<Image>().sprite = FlagIcons[1];
 		}
 	}
 }

@@ -4,8 +4,8 @@ using UnityEngine;
 public class SwitchCameraClearFlags : MonoBehaviour {
 
     void Update() {
-        if (GameObject.FindWithTag("Player")) (((Camera)GetComponent(typeof(Camera)))).clearFlags = CameraClearFlags.Skybox;
-        else (((Camera)GetComponent(typeof(Camera)))).clearFlags = CameraClearFlags.SolidColor;
+        if (GameObject.FindWithTag("Player")) GetComponent<Camera>().clearFlags = CameraClearFlags.Skybox;
+        else GetComponent<Camera>().clearFlags = CameraClearFlags.SolidColor;
     }
 
     void Main() {

@@ -23,7 +23,7 @@ public class WalkController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var tempiter = 0;
+        var touchCount = 0;
         foreach (var touch in Input.touches)
         {
             if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
@@ -31,11 +31,11 @@ public class WalkController : MonoBehaviour
             }
             else
             {
-                tempiter = tempiter + 1;
+                touchCount = touchCount + 1;
             }
-            xxxx.text = "" + tempiter;
+            xxxx.text = "" + touchCount;
             // Set inside the loop, so with no touches both keep the previous count.
-            IDCacher = tempiter;
+            IDCacher = touchCount;
         }
 
         // Clears FingerID only when the toggle was held first (FingerIDLogic 2) and its press saw

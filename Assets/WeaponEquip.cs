@@ -21,6 +21,6 @@ public class WeaponEquip : Photon.MonoBehaviour
 	public virtual void attach (int id)
 	{
 		PhotonView Parent = PhotonView.Find(id);
-		xo.transform.parent = (Transform)((Component)Parent).GetComponent(typeof(Transform));
+		xo.transform.parent = Parent.transform;
 	}
 }

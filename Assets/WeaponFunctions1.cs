@@ -41,7 +41,7 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 	// Use this for initialization
 	public virtual void  Start ()
 	{
-		if (((PhotonView)GetComponent(typeof(PhotonView))).isMine) {
+		if (GetComponent<PhotonView>().isMine) {
 			if (this.gameObject.tag == "isSniper")
 				isSniper = true;
 			TotalBullets = 90;
@@ -49,7 +49,7 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 			MagBullets = 10; 
 			else
 			MagBullets = 30;
-			BulletUI = (UnityEngine.UI.Text)GameObject.Find ("TextUIA").GetComponent ("Text");
+			BulletUI = GameObject.Find ("TextUIA").GetComponent<UnityEngine.UI.Text> ();
 			BulletUI.text = MagBullets + " / " + TotalBullets;
 		}
 	}
@@ -79,7 +79,7 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 				weapon = transform.parent.parent.gameObject;
 
 			if (!BulletUI)
-				BulletUI = (UnityEngine.UI.Text)GameObject.Find ("TextUIA").GetComponent ("Text");
+				BulletUI = GameObject.Find ("TextUIA").GetComponent<UnityEngine.UI.Text> ();
 
 			 
 			recoiling ();
@@ -120,7 +120,6 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 			rScope.width = Screen.width*0.2f;
 			rScope.height = Screen.height*0.15f;  
 	
-			var rect2 = new Rect(rScope.x, rScope.y, rScope.width, rScope.height);
 				
 				if(TouchControls.Fire1Pressed){ 
 					if (isSniper == false  && MagBullets > 0 && !Reloading)
@@ -190,13 +189,13 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 				}
 			} else {
 				if (transform.parent.parent.tag == "Blue") {
-					Calibre = (GameObject)PhotonNetwork.Instantiate (projectileCalB.name, transform.position, transform.rotation, 0);
+					Calibre = PhotonNetwork.Instantiate (projectileCalB.name, transform.position, transform.rotation, 0);
 					Calibre.GetComponent<bulletinfo>().owner = PlayerPrefs.GetString("nickname");
 					Calibre.GetComponent<PhotonView>().RPC("ShootBullet",PhotonTargets.AllBuffered,new object[] {GetComponent<PhotonView>().viewID,PlayerPrefs.GetString("nickname"),Calibre.transform.forward});
 					playcalsound ();
 					recoil += 0.05f;
 				} else {
-					Calibre = (GameObject)PhotonNetwork.Instantiate (projectileCalR.name, transform.position, transform.rotation, 0);
+					Calibre = PhotonNetwork.Instantiate (projectileCalR.name, transform.position, transform.rotation, 0);
 					Calibre.GetComponent<bulletinfo>().owner = PlayerPrefs.GetString("nickname");
 					Calibre.GetComponent<PhotonView>().RPC("ShootBullet",PhotonTargets.AllBuffered,new object[] {GetComponent<PhotonView>().viewID,PlayerPrefs.GetString("nickname"),Calibre.transform.forward});
 					playcalsound ();
@@ -212,7 +211,7 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 			PlayClip();
 			AudioSource.PlayClipAtPoint (CalSound, transform.position);
 		} else {
-			((ParticleSystem)gameObject.GetComponent (typeof(ParticleSystem))).Play ();
+			gameObject.GetComponent<ParticleSystem>().Play ();
 			AudioSource.PlayClipAtPoint (CalSound, transform.position);
 			AudioSource.PlayClipAtPoint (CalBoltSound, transform.position);
 		}
@@ -251,6 +250,6 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 		}
 	}
 	public virtual void PlayClip(){
-		((ParticleSystem)gameObject.GetComponent (typeof(ParticleSystem))).Play ();
+		gameObject.GetComponent<ParticleSystem>().Play ();
 	}
 }

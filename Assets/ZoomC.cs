@@ -29,7 +29,7 @@ public class ZoomC : MonoBehaviour {
 		if (HudCanv.isActiveAndEnabled) {
 			rend = GetComponent<Renderer>();
 			rend.enabled=true;
-			BreathBar = (UnityEngine.UI.Slider)GameObject.Find("BreathSlider").GetComponent(typeof(UnityEngine.UI.Slider));
+			BreathBar = GameObject.Find("BreathSlider").GetComponent<UnityEngine.UI.Slider>();
 
 		}
 		
@@ -58,12 +58,12 @@ public class ZoomC : MonoBehaviour {
 			if(Input.GetKey(KeyCode.LeftAlt)){
 				animation2.speed = 0.05f;
 				
-				if(!((AudioSource)GetComponent(typeof(AudioSource))).isPlaying && !(Time.time <= BreathTime)){
+				if(!GetComponent<AudioSource>().isPlaying && !(Time.time <= BreathTime)){
 					BreathTime = Time.time + 25;
 					TakingBreath = false;
 					BreathLeft =  (BreathTime-Time.time);
 					Debug.Log(BreathLeft);
-					((AudioSource)gameObject.GetComponent(typeof(AudioSource))).Play();
+					gameObject.GetComponent<AudioSource>().Play();
 					
 				}
 				
@@ -72,10 +72,10 @@ public class ZoomC : MonoBehaviour {
 				
 			}
 			// left alt up event
-			if(Input.GetKeyUp(KeyCode.LeftAlt) && ((AudioSource)GetComponent(typeof(AudioSource))).isPlaying){
+			if(Input.GetKeyUp(KeyCode.LeftAlt) && GetComponent<AudioSource>().isPlaying){
 				BreathTime = Time.time + 5;
 				TakingBreath = true;
-				((AudioSource)gameObject.GetComponent(typeof(AudioSource))).Stop();
+				gameObject.GetComponent<AudioSource>().Stop();
 				animation2.speed = 1;
 			}
 			if(TakingBreath){
@@ -86,7 +86,7 @@ public class ZoomC : MonoBehaviour {
 				
 			}
 			
-			if(!((AudioSource)GetComponent(typeof(AudioSource))).isPlaying)
+			if(!GetComponent<AudioSource>().isPlaying)
 				animation2.speed=1;
 		}
 		

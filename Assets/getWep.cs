@@ -17,7 +17,7 @@ public class getWep : MonoBehaviour {
 	public virtual void OnMouseDown(){
 		GameObject  anim = GameObject.Find ("Image_Apply");
 		PlayerPrefs.SetInt ("Player Wepoan", num);
-		((Animator)anim.GetComponent(typeof(Animator))).SetBool("Apply", true);
+		anim.GetComponent<Animator>().SetBool("Apply", true);
 
 
 	}

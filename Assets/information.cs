@@ -42,7 +42,7 @@ public class information : Photon.MonoBehaviour {
 		if (GetComponent<PhotonView>().isMine) {
 
 			if(!ScoreBar)
-		      ScoreBar = (UnityEngine.UI.Text)GameObject.Find ("ScoreKill").GetComponent (typeof(UnityEngine.UI.Text));
+		      ScoreBar = GameObject.Find ("ScoreKill").GetComponent<UnityEngine.UI.Text>();
 			ScoreBar.text = "Kill : "+Score_Kill;
 
 		}

@@ -15,8 +15,8 @@ public class testparent : Photon.MonoBehaviour {
 
 	[PunRPC]
 	public virtual void attach (int id) {
-		PhotonView photonView2 = PhotonView.Find (id);
-		transform.parent = (Transform)((Component)photonView2).GetComponent (typeof(Transform));
+		PhotonView parentView = PhotonView.Find (id);
+		transform.parent = parentView.transform;
 		transform.localPosition = new Vector3 (0, 0, 0);
 	}
 }

@@ -103,7 +103,6 @@ namespace UnityEngine
 
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
 		public void SendMessage(string methodName, object value = null)
 		{
@@ -179,7 +178,6 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
 		public Component GetComponentInParent(Type type)
 		{
