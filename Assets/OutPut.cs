@@ -37,6 +37,6 @@ public class OutPut : MonoBehaviour
 	public virtual void ResetField()
 	{
 		MessageText.text = string.Empty;
-		MessageText.color = new Color(0,0,0);
+		MessageText.color = Color.black;
 	}
 }

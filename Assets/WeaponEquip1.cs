@@ -15,7 +15,7 @@ public class WeaponEquip1 : MonoBehaviour
 	public virtual void attach ()
 	{
 		hat.parent = GameObject.Find("WeaponShoulderEquip").transform;
-		hat.localPosition = new Vector3(0, 0, 0);
+		hat.localPosition = Vector3.zero;
 	}
 
 	public virtual void Update ()

@@ -242,7 +242,7 @@ public class WeaponFunctions1 : Photon.MonoBehaviour
 			recoil = 0;
 			
 			/* Put the weapon up to normal position */
-			Quaternion minRecoilSet = Quaternion.Euler (0, 0, 0);
+			Quaternion minRecoilSet = Quaternion.identity;
 			recoilMod.transform.rotation = Quaternion.Slerp (recoilMod.transform.rotation, minRecoilSet, Time.deltaTime * recoilSpeed / 2);
 			float z = recoilMod.transform.localEulerAngles.z;
 			weapon.transform.localEulerAngles = new Vector3 (weapon.transform.localEulerAngles.x, weapon.transform.localEulerAngles.y, z);

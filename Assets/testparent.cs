@@ -17,6 +17,6 @@ public class testparent : Photon.MonoBehaviour {
 	public virtual void attach (int id) {
 		PhotonView parentView = PhotonView.Find (id);
 		transform.parent = parentView.transform;
-		transform.localPosition = new Vector3 (0, 0, 0);
+		transform.localPosition = Vector3.zero;
 	}
 }
